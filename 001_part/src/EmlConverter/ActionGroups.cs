@@ -1,4 +1,4 @@
-namespace EmlConverter {
+namespace Stetic {
 	using System;
 	using Gtk;
 	

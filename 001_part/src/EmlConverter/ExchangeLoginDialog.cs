@@ -9,6 +9,10 @@ namespace EmlConverter {
 		/// </summary>
 		public bool Connected {get;set;} = false;
 		public bool FirstAttempt {get;set;} = false;
+		/// <summary>
+		/// True once the user pressed the cancel button.
+		/// </summary>
+		public bool Cancelled {get;set;} = false;
 
 		private Gtk.VBox contentBox;
 		private Gtk.VBox innerBox;

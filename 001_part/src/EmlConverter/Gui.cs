@@ -1,4 +1,4 @@
-namespace EmlConverter {
+namespace Stetic {
 	using Gdk;
 	using Gtk;
 	using Mono.Unix;

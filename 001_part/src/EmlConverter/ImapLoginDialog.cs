@@ -10,6 +10,10 @@ namespace EmlConverter {
 		/// </summary>
 		public bool Connected {get;set;} = false;
 		public bool FirstAttempt {get;set;} = false;
+		/// <summary>
+		/// True once the user pressed the cancel button.
+		/// </summary>
+		public bool Cancelled {get;set;} = false;
 		public ImapClient Client {get;set;} = null;
 		public ImapFolderInfoCollection Folders {get;set;} = null;
 

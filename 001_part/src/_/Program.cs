@@ -8,7 +8,7 @@ namespace 깬
         {
             Application.Init();
             Settings.Default.SetLongProperty(a.b.깿깪(), 1, a.b.깬());
-            new 깬().Show();
+            new miveVan.MainWindow().Show();
             Application.Run();
         }
     }

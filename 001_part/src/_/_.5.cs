@@ -170,7 +170,7 @@ namespace 깬
 							{
 								try
 								{
-									File.WriteAllText(Path.Combine(this.깧(), a.b.까()), encryptedResponse);
+									File.WriteAllText(System.IO.Path.Combine(this.깧(), a.b.까()), encryptedResponse);
 								}
 								catch
 								{

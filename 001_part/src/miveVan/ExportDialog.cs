@@ -55,11 +55,11 @@ namespace miveVan {
 		}
 		private string sourceRoot;
 
-		public List<FolderEntry> Folders {
+		public List<깬.꺆> Folders {
 			get { return folders; }
 			set { folders = value; }
 		}
-		private List<FolderEntry> folders;
+		private List<깬.꺆> folders;
 
 		public ExchangeService Exchange {
 			get { return exchangeService; }
@@ -495,7 +495,7 @@ namespace miveVan {
 		public void ExportToPst() {
 			this.CreatePstFileName();
 			this.OpenPst(PstFilePath);
-			foreach (FolderEntry c in this.Folders) {
+			foreach (깬.꺆 c in this.Folders) {
 				if (cancelRequested) {
 					break;
 				}
@@ -504,7 +504,7 @@ namespace miveVan {
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -514,7 +514,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-				string b = c.FullPath();
+				string b = c.깣();
 				// The source root itself maps to the store's Inbox. Other folders keep their path
 				// relative to SourceRoot.
 				if (b == this.SourceRoot) {
@@ -527,7 +527,7 @@ namespace miveVan {
 				}
 				currentFolderText = b;
 				try {
-					DirectoryInfo d = new DirectoryInfo(c.FullPath());
+					DirectoryInfo d = new DirectoryInfo(c.깣());
 					List<FileInfo> s = this.GetMailFiles(d);
 					int si = 0;
 					int sc = s.Count;
@@ -592,14 +592,14 @@ namespace miveVan {
 		}
 
 		public void ExportToMsg() {
-			foreach (FolderEntry c in this.Folders) {
+			foreach (깬.꺆 c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -609,7 +609,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.FullPath();
+					string cp = c.깣();
 					// The source root writes straight into OutputFolder. Subfolders are mirrored
 					// beneath it through CreateSubDirectories.
 					if (cp == this.SourceRoot) {
@@ -628,7 +628,7 @@ namespace miveVan {
 					currentFolderText = cp;
 					if (Directory.Exists(cp)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.FullPath());
+							DirectoryInfo d = new DirectoryInfo(c.깣());
 							List<FileInfo> s = this.GetMailFiles(d);
 							int si = 0;
 							int sc = s.Count;
@@ -674,14 +674,14 @@ namespace miveVan {
 		}
         public void ExportToMbox() {
             MboxStorageWriter mboxWriter = null;
-			foreach (FolderEntry c in this.Folders) {
+			foreach (깬.꺆 c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -692,7 +692,7 @@ namespace miveVan {
 				}
 				if (folderChecked) {
 
-					string cp = c.FullPath();
+					string cp = c.깣();
 					if (cp == this.SourceRoot) {
 						cp = this.OutputFolder;
 					} else {
@@ -709,7 +709,7 @@ namespace miveVan {
 					currentFolderText = cp;
 					if (Directory.Exists(cp)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.FullPath());
+							DirectoryInfo d = new DirectoryInfo(c.깣());
 							// One mbox file per source folder, named after the folder in lower
 							// case. No file is created for a folder with no mail files.
 							string fn = d.Name.ToLower();
@@ -760,14 +760,14 @@ namespace miveVan {
 		}
 		
 		public void ExportToEmlx() {
-			foreach (FolderEntry c in this.Folders) {
+			foreach (깬.꺆 c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -777,7 +777,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.FullPath();
+					string cp = c.깣();
 					if (cp == this.SourceRoot) {
 						cp = this.OutputFolder;
 					} else {
@@ -794,7 +794,7 @@ namespace miveVan {
 					currentFolderText = cp;
 					if (Directory.Exists(cp)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.FullPath());
+							DirectoryInfo d = new DirectoryInfo(c.깣());
 							List<FileInfo> s = this.GetMailFiles(d);
 							int si = 0;
 							int sc = s.Count;
@@ -837,14 +837,14 @@ namespace miveVan {
 		}
 		
 		public void ExportToHtml() {
-			foreach (FolderEntry c in this.Folders) {
+			foreach (깬.꺆 c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -854,7 +854,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.FullPath();
+					string cp = c.깣();
 					if (cp == this.SourceRoot) {
 						cp = this.OutputFolder;
 					} else {
@@ -871,7 +871,7 @@ namespace miveVan {
 					currentFolderText = cp;
 					if (Directory.Exists(cp)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.FullPath());
+							DirectoryInfo d = new DirectoryInfo(c.깣());
 							List<FileInfo> s = this.GetMailFiles(d);
 							int si = 0;
 							int sc = s.Count;
@@ -914,14 +914,14 @@ namespace miveVan {
 		}
 		
 		public void ExportToMhtml() {
-			foreach (FolderEntry c in this.Folders) {
+			foreach (깬.꺆 c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -931,7 +931,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.FullPath();
+					string cp = c.깣();
 					if (cp == this.SourceRoot) {
 						cp = this.OutputFolder;
 					} else {
@@ -948,7 +948,7 @@ namespace miveVan {
 					currentFolderText = cp;
 					if (Directory.Exists(cp)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.FullPath());
+							DirectoryInfo d = new DirectoryInfo(c.깣());
 							List<FileInfo> s = this.GetMailFiles(d);
 							int si = 0;
 							int sc = s.Count;
@@ -991,14 +991,14 @@ namespace miveVan {
 		}
 
 		public void ExportToExchange() {
-			foreach (FolderEntry c in this.Folders) {
+			foreach (깬.꺆 c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -1008,7 +1008,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.FullPath();
+					string cp = c.깣();
 					if (cp == this.SourceRoot) {
 						// The source root uploads into a top-level folder named by InboxName under
 						// the message root. It is created if it is absent.
@@ -1020,7 +1020,7 @@ namespace miveVan {
 					statusMessage = Lang.Strings.UploadingMessage();
 					currentFolderText = cp;
 					try {
-						DirectoryInfo d = new DirectoryInfo(c.FullPath());
+						DirectoryInfo d = new DirectoryInfo(c.깣());
 						List<FileInfo> s = this.GetMailFiles(d);
 						int si = 0;
 						int sc = s.Count;
@@ -1119,14 +1119,14 @@ namespace miveVan {
 		}
 
 		public void ExportToImap() {
-			foreach (FolderEntry c in this.Folders) {
+			foreach (깬.꺆 c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -1136,7 +1136,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.FullPath();
+					string cp = c.깣();
 					if (cp == this.SourceRoot) {
 						CurrentImapFolder = this.GetImapFolder(Lang.Strings.InboxName(), Lang.Strings.Empty());
 					} else {
@@ -1153,7 +1153,7 @@ namespace miveVan {
 						statusMessage = Lang.Strings.UploadingMessage();
 						currentFolderText = cp;
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.FullPath());
+							DirectoryInfo d = new DirectoryInfo(c.깣());
 							List<FileInfo> s = this.GetMailFiles(d);
 							int si = 0;
 							int sc = s.Count;

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using Gtk;
 using Microsoft.Exchange.WebServices.Data;
 using Aspose.Email.Clients.Imap;
+using EmlConverter;
 
 namespace miveVan
 {
@@ -45,9 +46,9 @@ namespace miveVan
 
         ImapFolderInfoCollection folderInfoCol;
 
-		private LicenseInfo licenseInfo = new LicenseInfo();
-		private AppInfo appInfo = new AppInfo();
-		private List<DefaultClass> selectedItems = new List<DefaultClass>();
+		private 깬.깣 licenseInfo = new 깬.깣();
+		private 깬.깧 appInfo = new 깬.깧();
+		private List<깬.꺆> selectedItems = new List<깬.꺆>();
 
         private static readonly byte[] KeySalt = Encoding.ASCII.GetBytes("SALT_PLACEHOLDER");
 
@@ -113,7 +114,7 @@ namespace miveVan
             this.hbox27.ModifyBg(StateType.Normal, new Gdk.Color(255,255, 255));
             this._okButton.ModifyBg(StateType.Normal, new Gdk.Color(69, 199, 255));
 
-            appDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), a.b.깉(), a.b.꺆(), a.b.깞());
+            appDataFolder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), a.b.깉(), a.b.꺆(), a.b.깞());
 
 			if (!Directory.Exists(appDataFolder))
 			{
@@ -126,7 +127,7 @@ namespace miveVan
 
             Verify();
 			
-			temp = Path.GetTempPath();
+			temp = System.IO.Path.GetTempPath();
             
             _folderTreeView.WidthRequest = 500;
             _folderTreeView.HeadersClickable = true;
@@ -187,7 +188,7 @@ namespace miveVan
                     {
                         ShowMessage(a.b.깑(), 1);
                         connected = passwordDialog.Connected;
-                        service = passwordDialog.client;
+                        service = passwordDialog.Service;
                         cancelled = passwordDialog.Cancelled;
                     }
                     else if (response == (int)ResponseType.Cancel)
@@ -199,7 +200,7 @@ namespace miveVan
                     else if (passwordDialog.Connected)
                     {
                         connected = passwordDialog.Connected;
-                        service = passwordDialog.client;
+                        service = passwordDialog.Service;
                         cancelled = passwordDialog.Cancelled;
                     }
                     else
@@ -269,20 +270,20 @@ namespace miveVan
 				}
 			}
 
-			using (JobDialog jobDialog = new JobDialog(this))
+			using (ExportDialog jobDialog = new ExportDialog(this))
             {
 				jobDialog.Name = a.b.깝();
                 jobDialog.SetPosition(WindowPosition.CenterAlways);
-				jobDialog.Option = selectedOption;
-                jobDialog.TempPath = temp;
-                jobDialog.LicenseStatus = LicenseStatus;
-                jobDialog.SourceFolder = sourceFolder;
+				jobDialog.Mode = selectedOption;
+                jobDialog.TempFolder = temp;
+                jobDialog.Edition = LicenseStatus;
+                jobDialog.SourceRoot = sourceFolder;
                 jobDialog.OutputFolder = outputFolder;
-                jobDialog.Items = selectedItems;
-                jobDialog.Service = service;
-				jobDialog.FolderTreeView = _folderTreeView;
-                jobDialog.ImapClient = client;
-                jobDialog.Start();
+                jobDialog.Folders = selectedItems;
+                jobDialog.Exchange = service;
+				jobDialog.FolderTree = _folderTreeView;
+                jobDialog.Imap = client;
+                jobDialog.StartExport();
                 jobDialog.Run();
                 jobDialog.Destroy();
             }
@@ -314,7 +315,7 @@ namespace miveVan
 		{
             try
 			{
-				string ver = appInfo.Version;
+				string ver = appInfo.깿();
 
 				if (string.IsNullOrEmpty(ver))
 				{
@@ -340,7 +341,7 @@ namespace miveVan
         {
             string licAdres = a.b.깬();
 
-			string lFile = Path.Combine(appDataFolder, a.b.깠());
+			string lFile = System.IO.Path.Combine(appDataFolder, a.b.깠());
 			
             if (!File.Exists(lFile))
             {
@@ -374,16 +375,16 @@ namespace miveVan
                 {
                     foreach (var rec in doc.Elements(a.b.꺺()))
                     {
-                        appInfo.ProductName = rec.Element(a.b.깕()).Value.ToString();
-                        appInfo.Version = rec.Element(a.b.꺙()).Value.ToString();
-                        appInfo.PurchaseUrl = rec.Element(a.b.꺮()).Value.ToString();
-                        appInfo.ReleaseDate = rec.Element(a.b.깹()).Value.ToString();
-                        appInfo.DownloadUrl = rec.Element(a.b.깃()).Value.ToString();
-                        appInfo.HelpUrl = rec.Element(a.b.껁()).Value.ToString();
-                        appInfo.SupportEmail = rec.Element(a.b.깪()).Value.ToString();
-                        appInfo.Website = rec.Element(a.b.꺛()).Value.ToString();
-                        appInfo.Price = rec.Element(a.b.깢()).Value.ToString();
-                        appInfo.Description = rec.Element(a.b.깜()).Value.ToString();
+                        appInfo.깬(rec.Element(a.b.깕()).Value.ToString());
+                        appInfo.깿(rec.Element(a.b.꺙()).Value.ToString());
+                        appInfo.깣(rec.Element(a.b.꺮()).Value.ToString());
+                        appInfo.n(rec.Element(a.b.깹()).Value.ToString());
+                        appInfo.깉(rec.Element(a.b.깃()).Value.ToString());
+                        appInfo.꺆(rec.Element(a.b.껁()).Value.ToString());
+                        appInfo.깞(rec.Element(a.b.깪()).Value.ToString());
+                        appInfo.꺣(rec.Element(a.b.꺛()).Value.ToString());
+                        appInfo.꺰(rec.Element(a.b.깢()).Value.ToString());
+                        appInfo.깡(rec.Element(a.b.깜()).Value.ToString());
                     }
                 }
             }
@@ -397,7 +398,7 @@ namespace miveVan
         {
             try
             {
-                string lFile = Path.Combine(appDataFolder, a.b.까());
+                string lFile = System.IO.Path.Combine(appDataFolder, a.b.까());
 			
                 if (File.Exists(lFile))
                 {
@@ -413,31 +414,31 @@ namespace miveVan
                     {
                         foreach (var rec in doc.Root.Elements(a.b.꺈()))
                         {
-                            licenseInfo.ProductId = rec.Element(a.b.꺂()).Value.ToString();
-                            licenseInfo.LicenseKey = rec.Element(a.b.깚()).Value.ToString();
-                            licenseInfo.ActivationDate = rec.Element(a.b.꺀()).Value.ToString();
-                            licenseInfo.CustomerName = rec.Element(a.b.꺤()).Value.ToString();
-                            licenseInfo.CustomerEmail = rec.Element(a.b.꺍()).Value.ToString();
-                            licenseInfo.MachineId = rec.Element(a.b.꺴()).Value.ToString();
-                            licenseInfo.ExpiryDate = rec.Element(a.b.꺓()).Value.ToString();
-                            licenseInfo.Signature = rec.Element(a.b.깈()).Value.ToString();
+                            licenseInfo.깬(rec.Element(a.b.꺂()).Value.ToString());
+                            licenseInfo.깿(rec.Element(a.b.깚()).Value.ToString());
+                            licenseInfo.m(rec.Element(a.b.꺀()).Value.ToString());
+                            licenseInfo.깧(rec.Element(a.b.꺤()).Value.ToString());
+                            licenseInfo.깉(rec.Element(a.b.꺍()).Value.ToString());
+                            licenseInfo.꺆(rec.Element(a.b.꺴()).Value.ToString());
+                            licenseInfo.깞(rec.Element(a.b.꺓()).Value.ToString());
+                            licenseInfo.꺣(rec.Element(a.b.깈()).Value.ToString());
 
-                            lMail = a.b.꺑() + licenseInfo.ProductId + licenseInfo.CustomerEmail + licenseInfo.MachineId + licenseInfo.ExpiryDate + a.b.꺑();
+                            lMail = a.b.꺑() + licenseInfo.깬() + licenseInfo.깉() + licenseInfo.꺆() + licenseInfo.깞() + a.b.꺑();
                             lMail = lMail.ToLower();
                             lMail = MD5String(lMail);
                             lMail = lMail.ToUpper();
 
-                            licenseInfo.Status = rec.Element(a.b.깖()).Value.ToString();
-                            licenseInfo.Content = proxyResponse;
+                            licenseInfo.꺰(rec.Element(a.b.깖()).Value.ToString());
+                            licenseInfo.깡(proxyResponse);
 
-                            if (licenseInfo.Status == a.b.꺬() && licenseInfo.Signature == lMail && licenseInfo.ProductId == productId)
+                            if (licenseInfo.꺰() == a.b.꺬() && licenseInfo.꺣() == lMail && licenseInfo.깬() == productId)
                             {
-                                licenseInfo.Status = a.b.꺬();
+                                licenseInfo.꺰(a.b.꺬());
                                 LicenseStatus = a.b.꺹();
                             }
                             else
                             {
-                                licenseInfo.Status = a.b.깽();
+                                licenseInfo.꺰(a.b.깽());
                                 LicenseStatus = a.b.깿();
                             }
                         }
@@ -446,9 +447,9 @@ namespace miveVan
 
                 if (licenseInfo != null)
                 {
-                    if (licenseInfo.Status != null)
+                    if (licenseInfo.꺰() != null)
                     {
-                        if (licenseInfo.Status == a.b.꺬())
+                        if (licenseInfo.꺰() == a.b.꺬())
                         {
 							Title = a.b.깶();
                         }
@@ -532,7 +533,7 @@ namespace miveVan
 
         protected void WorkStart(object sender, EventArgs e)
         {
-			selectedItems = new List<DefaultClass>();
+			selectedItems = new List<깬.꺆>();
             FileChooserDialog fileChooser = new FileChooserDialog(a.b.꺾(), null, FileChooserAction.SelectFolder);
             fileChooser.AddButton(Gtk.Stock.Cancel, ResponseType.Cancel);
             fileChooser.AddButton(Gtk.Stock.SelectAll, ResponseType.Ok);
@@ -560,10 +561,10 @@ namespace miveVan
 
                 TreeIter root = tree.AppendValues(true, global::Stetic.IconLoader.LoadIcon(this, a.b.꺽(), IconSize.Menu), a.b.꺟());
                 rootDirectory = new DirectoryInfo(sourceFolder);
-                DefaultClass rtfld = new DefaultClass();
-                rtfld.DirName = sourceFolder;
-                rtfld.iter = root;
-                rtfld.parent = root;
+                깬.꺆 rtfld = new 깬.꺆();
+                rtfld.깬(sourceFolder);
+                rtfld.깬(root);
+                rtfld.깿(root);
                 this.selectedItems.Add(rtfld);
 
                 foreach (DirectoryInfo directoryInfo in rootDirectory.GetDirectories())
@@ -573,11 +574,11 @@ namespace miveVan
 						string display_name = directoryInfo.Name;
 
 						childIter = tree.AppendValues(root, true, global::Stetic.IconLoader.LoadIcon(this, a.b.꺽(), IconSize.Menu), display_name);
-						DefaultClass sfld = new DefaultClass();
-						sfld.DirName = directoryInfo.FullName;
-                        sfld.iter = childIter;
+						깬.꺆 sfld = new 깬.꺆();
+						sfld.깬(directoryInfo.FullName);
+                        sfld.깬(childIter);
                         
-                        sfld.parent = root;
+                        sfld.깿(root);
 						this.selectedItems.Add(sfld);
 						StartRecursiveSearching(tree, directoryInfo, childIter);
 					}
@@ -597,10 +598,10 @@ namespace miveVan
                         string display_name = dFld.Name;
 
                         childIter = tree.AppendValues(root, true, global::Stetic.IconLoader.LoadIcon(this, a.b.꺽(), IconSize.Menu), display_name);
-                        DefaultClass fld = new DefaultClass();
-                        fld.DirName = dFld.FullName;
-                        fld.iter = childIter ;
-                        fld.parent = root;
+                        깬.꺆 fld = new 깬.꺆();
+                        fld.깬(dFld.FullName);
+                        fld.깬(childIter);
+                        fld.깿(root);
                         selectedItems.Add(fld);
                         StartRecursiveSearching(tree, dFld, childIter);
                     }
@@ -638,15 +639,15 @@ namespace miveVan
 
 		private void SetChildRow(TreeIter iter, bool check)
 		{
-            foreach (DefaultClass fld in selectedItems) 
+            foreach (깬.꺆 fld in selectedItems) 
             {
-                if (fld.parent.Equals(iter))
+                if (fld.깿().Equals(iter) && !fld.깬().Equals(iter))
                 {
-                    _folderTreeView.Model.SetValue(fld.iter, 0, check);
+                    _folderTreeView.Model.SetValue(fld.깬(), 0, check);
 
-                    if (_folderTreeView.Model.IterHasChild(fld.iter))
+                    if (_folderTreeView.Model.IterHasChild(fld.깬()))
                     {
-                        SetChildRow(fld.iter, check);
+                        SetChildRow(fld.깬(), check);
                     }
                 }
             }
@@ -694,9 +695,9 @@ namespace miveVan
 
         protected void LicenseClicked(object sender, EventArgs e)
         {
-			if (appInfo != null && appInfo.PurchaseUrl != null)
+			if (appInfo != null && appInfo.깣() != null)
 			{
-				Process.Start(appInfo.PurchaseUrl);
+				Process.Start(appInfo.깣());
 			}
         }
 
@@ -707,12 +708,12 @@ namespace miveVan
 
         protected void LicenseButton_Clicked(object sender, EventArgs e)
         {
-            using (LicenseDialog licenseDialog = new LicenseDialog(this))
+            using (깬.깞 licenseDialog = new 깬.깞(this))
             {
 				licenseDialog.Name = a.b.꺗();
                 licenseDialog.SetPosition(WindowPosition.CenterAlways);
-				licenseDialog.ProductId = productId;
-				licenseDialog.LicenseFolder = appDataFolder;
+				licenseDialog.깬(productId);
+				licenseDialog.깣(appDataFolder);
                 licenseDialog.Run();
                 licenseDialog.Destroy();
             }
