@@ -79,15 +79,16 @@ namespace EmlConverter.Tests {
 		}
 
 		/// <summary>
-		/// Runs the action and picks the folder in the file chooser it opens.
+		/// Runs the action and selects the folder in the file chooser it opens, as a click on it in
+		/// its parent folder does.
 		/// </summary>
 		public static void Choose(string folder, Action action) {
 			Drive(action, () => {
 				FileChooserDialog dialog = Visible<FileChooserDialog>();
-				if (dialog != null && dialog.CurrentFolder == folder) {
+				if (dialog != null && dialog.Filename == folder) {
 					dialog.Respond(ResponseType.Ok);
 				} else if (dialog != null) {
-					dialog.SetCurrentFolder(folder);
+					dialog.SelectFilename(folder);
 				}
 			});
 		}

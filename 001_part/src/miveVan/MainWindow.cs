@@ -541,7 +541,7 @@ namespace miveVan
             fileChooser.SelectMultiple = false;
             if (fileChooser.Run() == (int)ResponseType.Ok)
 			{
-                sourceFolder = fileChooser.CurrentFolder;
+                sourceFolder = fileChooser.Filename;
                 _selectedFolderLabel.Text = a.b.꺜() + sourceFolder;
 				StartRecursiveSearching(treeStore);
             }
@@ -767,8 +767,8 @@ namespace miveVan
             fileChooserDialog.SelectMultiple = false;
             if (fileChooserDialog.Run() == (int)ResponseType.Ok)
             {
-                txtFilesPath.Text = fileChooserDialog.CurrentFolder;
-                outputFolder = fileChooserDialog.CurrentFolder;
+                txtFilesPath.Text = fileChooserDialog.Filename;
+                outputFolder = fileChooserDialog.Filename;
             }
             fileChooserDialog.Destroy();
         }
