@@ -9,51 +9,9 @@ using Xunit;
 
 namespace EmlConverter.Tests {
 	/// <summary>
-	/// Converts a folder tree from the main window's Convert button, through ExportDialog as
-	/// MainWindow joins it.
+	/// The six file options, each read back from the output folder.
 	/// </summary>
-	public class ExportTests : IDisposable {
-		private readonly miveVan.MainWindow window = Ui.MainWindow();
-		private readonly string source = Ui.Temp("source");
-		private readonly string output = Ui.Temp("output");
-
-		public ExportTests() {
-			Mail.Write(Path.Combine(source, "plain.eml"), "Root plain", "Hello\nFrom here on it is quoted.");
-			Mail.WriteEmlx(Path.Combine(source, "apple.emlx"), "Root emlx", "From an Apple mailbox");
-			MimeMessage rich = Mail.Message("Root rich", "Text part");
-			BodyBuilder body = new BodyBuilder { TextBody = "Text part" };
-			MimeEntity logo = body.LinkedResources.Add("logo.png", new byte[] { 137, 80, 78, 71 });
-			logo.ContentId = "logo@test";
-			body.HtmlBody = "<p>Rich <b>HTML</b> body</p><img src=\"cid:logo@test\">";
-			body.Attachments.Add("report.txt", Encoding.ASCII.GetBytes("attached report"));
-			rich.Body = body.ToMessageBody();
-			rich.WriteTo(Path.Combine(source, "rich.eml"));
-			Mail.Write(Path.Combine(Directory.CreateDirectory(Path.Combine(source, "Level1")).FullName, "one.eml"), "Level one", "First level");
-			Mail.Write(Path.Combine(Directory.CreateDirectory(Path.Combine(source, "Level1", "Level2")).FullName, "two.eml"), "Level two", "Second level");
-			File.WriteAllText(Path.Combine(source, "notes.txt"), "not a message");
-		}
-
-		public void Dispose() {
-			window.Destroy();
-		}
-
-		/// <summary>
-		/// Opens the source tree and the output folder, picks the option and converts, closing the
-		/// export dialog once it offers Close.
-		/// </summary>
-		private void Convert(int option, Action<TreeView> uncheck = null) {
-			Ui.Choose(source, () => Ui.Get<Gtk.Action>(window, "_openFolder").Activate());
-			Ui.Choose(output, () => Ui.Get<Button>(window, "folderPathSelectButton").Click());
-			uncheck?.Invoke(Ui.Get<TreeView>(window, "_folderTreeView"));
-			Ui.Get<ComboBox>(window, "_comboBoxOptions").Active = option;
-			Ui.Drive(() => Ui.Get<Button>(window, "_okButton").Click(), () => {
-				miveVan.ExportDialog dialog = Ui.Visible<miveVan.ExportDialog>();
-				if (dialog != null && Ui.Get<Button>(dialog, "actionButton").Label == Lang.Strings.CloseCaption()) {
-					Ui.Get<Button>(dialog, "actionButton").Click();
-				}
-			});
-		}
-
+	public class ExportTests : Conversion {
 		private string[] Files() {
 			return Directory.GetFiles(output, "*", SearchOption.AllDirectories).Select(file => file.Substring(output.Length + 1)).OrderBy(file => file, StringComparer.Ordinal).ToArray();
 		}
@@ -127,11 +85,9 @@ namespace EmlConverter.Tests {
 
 		[Fact]
 		public void AnUncheckedFolderIsNotConverted() {
-			Convert(1, tree => {
-				TreeIter row;
-				tree.Model.GetIterFromString(out row, "0:0");
-				tree.ActivateRow(tree.Model.GetPath(row), tree.Columns[0]);
-			});
+			TreeView tree = Ui.Get<TreeView>(window, "_folderTreeView");
+			tree.ActivateRow(new TreePath("0:0"), tree.Columns[0]);
+			Convert(1);
 			Assert.Equal(new[] { "apple.msg", "plain.msg", "rich.msg" }, Files());
 		}
 
@@ -142,28 +98,6 @@ namespace EmlConverter.Tests {
 			}
 			Convert(2);
 			Assert.Equal(30, Files().Count(file => !file.Contains("/")));
-		}
-	}
-
-	internal static class Mail {
-		public static MimeMessage Message(string subject, string text) {
-			MimeMessage message = new MimeMessage();
-			message.From.Add(new MailboxAddress("Sender", "sender@test"));
-			message.To.Add(new MailboxAddress("Receiver", "receiver@test"));
-			message.Subject = subject;
-			message.Date = new DateTimeOffset(2026, 12, 1, 9, 30, 0, TimeSpan.Zero);
-			message.Body = new TextPart("plain") { Text = text };
-			return message;
-		}
-
-		public static void Write(string path, string subject, string text) {
-			Message(subject, text).WriteTo(path);
-		}
-
-		public static void WriteEmlx(string path, string subject, string text) {
-			MemoryStream mime = new MemoryStream();
-			Message(subject, text).WriteTo(mime);
-			File.WriteAllBytes(path, Encoding.ASCII.GetBytes(mime.Length + "\n").Concat(mime.ToArray()).Concat(Encoding.ASCII.GetBytes("<?xml version=\"1.0\"?><plist version=\"1.0\"><dict/></plist>")).ToArray());
 		}
 	}
 }

@@ -63,6 +63,21 @@ namespace EmlConverter.Tests {
 		}
 
 		/// <summary>
+		/// Clicks the button from the main loop once the current step has returned, so that a
+		/// message the click shows can be answered by the next steps; Busy stays true until then.
+		/// </summary>
+		public static void Press(Button button) {
+			Busy = true;
+			GLib.Idle.Add(() => {
+				button.Click();
+				Busy = false;
+				return false;
+			});
+		}
+
+		public static bool Busy;
+
+		/// <summary>
 		/// Runs the action and answers the first message it shows with Close; returns that
 		/// message, or null when none showed.
 		/// </summary>

@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using System.Linq;
+using Gtk;
+using MailKit;
+using MailKit.Net.Imap;
+using MailKit.Security;
+using Xunit;
+
+namespace EmlConverter.Tests {
+	/// <summary>
+	/// The IMAP option against dovecot, through ImapLoginDialog and ExportDialog.ExportToImap.
+	/// </summary>
+	public class ImapTests : Conversion, IClassFixture<Dovecot> {
+		private readonly Dovecot server;
+		private readonly List<string> messages = new List<string>();
+
+		public ImapTests(Dovecot server) {
+			this.server = server;
+		}
+
+		/// <summary>
+		/// Each tick answers a message, or hands the login dialog to the next of the answers.
+		/// </summary>
+		private bool Convert(params System.Action<ImapLoginDialog>[] answers) {
+			int next = 0;
+			return Convert(7, () => {
+				MessageDialog message = Ui.Visible<MessageDialog>();
+				if (message != null) {
+					messages.Add(message.Text);
+					message.Respond(ResponseType.Close);
+				}
+				ImapLoginDialog login = Ui.Visible<ImapLoginDialog>();
+				if (login != null && !Ui.Busy && message == null && next < answers.Length) {
+					answers[next++](login);
+				}
+			});
+		}
+
+		private void Connect(ImapLoginDialog login, string host, string password) {
+			Ui.Get<Entry>(login, "hostEntry").Text = host;
+			Ui.Get<Entry>(login, "portEntry").Text = server.Port.ToString();
+			Ui.Get<Entry>(login, "userEntry").Text = Dovecot.User;
+			Ui.Get<Entry>(login, "passwordEntry").Text = password;
+			Ui.Get<ComboBox>(login, "securityCombo").Active = 1;
+			Ui.Press(Ui.Get<Button>(login, "connectButton"));
+		}
+
+		[Fact]
+		public void UploadsTheTreeToTheServer() {
+			Assert.True(Convert(login => Connect(login, "127.0.0.1", Dovecot.Password)));
+			Assert.Empty(messages);
+			using (ImapClient client = new ImapClient()) {
+				client.Connect("127.0.0.1", server.Port, SecureSocketOptions.None);
+				client.Authenticate(Dovecot.User, Dovecot.Password);
+				IMailFolder[] folders = { client.Inbox, client.GetFolder("Level1"), client.GetFolder("Level1.Level2") };
+				foreach (IMailFolder folder in folders) {
+					folder.Status(StatusItems.Count);
+				}
+				Assert.Equal(new[] { 3, 1, 1 }, folders.Select(folder => folder.Count));
+				folders[2].Open(FolderAccess.ReadOnly);
+				Assert.Equal("Level two", folders[2].GetMessage(0).Subject);
+				Assert.Contains(client.GetFolders(client.PersonalNamespaces[0], true), folder => folder.FullName == "Level1.Level2");
+			}
+		}
+
+		[Fact]
+		public void AnEmptyHostAndAWrongPasswordKeepTheDialogOpenUntilCancel() {
+			Assert.False(Convert(
+				login => Connect(login, "", Dovecot.Password),
+				login => Connect(login, "127.0.0.1", "wrong"),
+				login => Ui.Press(Ui.Get<Button>(login, "cancelButton"))));
+			Assert.Equal(2, messages.Count);
+			Assert.Equal(a.b.깣꺦(), messages[0]);
+			Assert.StartsWith(a.b.깣꺵(), messages[1]);
+		}
+	}
+}
