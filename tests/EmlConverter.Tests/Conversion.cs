@@ -35,6 +35,8 @@ namespace EmlConverter.Tests {
 			Ui.Choose(output, () => Ui.Get<Button>(window, "folderPathSelectButton").Click());
 		}
 
+		protected readonly System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+
 		public void Dispose() {
 			window.Destroy();
 		}
@@ -58,6 +60,25 @@ namespace EmlConverter.Tests {
 			return exported;
 		}
 
+		/// <summary>
+		/// Converts with the option; each tick answers a message, keeping its text in messages,
+		/// or hands the login dialog to the next of the answers.
+		/// </summary>
+		protected bool Convert<T>(int option, params Action<T>[] answers) where T : Window {
+			int next = 0;
+			return Convert(option, () => {
+				MessageDialog message = Ui.Visible<MessageDialog>();
+				if (message != null) {
+					messages.Add(message.Text);
+					message.Respond(ResponseType.Close);
+				}
+				T login = Ui.Visible<T>();
+				if (login != null && !Ui.Busy && message == null && next < answers.Length) {
+					answers[next++](login);
+				}
+			});
+		}
+
 	}
 
 	internal static class Mail {
@@ -71,8 +92,10 @@ namespace EmlConverter.Tests {
 			return message;
 		}
 
+		public static readonly FormatOptions Mime = new FormatOptions { NewLineFormat = NewLineFormat.Dos };
+
 		public static void Write(string path, string subject, string text) {
-			Message(subject, text).WriteTo(path);
+			Message(subject, text).WriteTo(Mime, path);
 		}
 
 		public static void WriteEmlx(string path, string subject, string text) {

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Gtk;
 using MailKit;
@@ -12,28 +11,9 @@ namespace EmlConverter.Tests {
 	/// </summary>
 	public class ImapTests : Conversion, IClassFixture<Dovecot> {
 		private readonly Dovecot server;
-		private readonly List<string> messages = new List<string>();
 
 		public ImapTests(Dovecot server) {
 			this.server = server;
-		}
-
-		/// <summary>
-		/// Each tick answers a message, or hands the login dialog to the next of the answers.
-		/// </summary>
-		private bool Convert(params System.Action<ImapLoginDialog>[] answers) {
-			int next = 0;
-			return Convert(7, () => {
-				MessageDialog message = Ui.Visible<MessageDialog>();
-				if (message != null) {
-					messages.Add(message.Text);
-					message.Respond(ResponseType.Close);
-				}
-				ImapLoginDialog login = Ui.Visible<ImapLoginDialog>();
-				if (login != null && !Ui.Busy && message == null && next < answers.Length) {
-					answers[next++](login);
-				}
-			});
 		}
 
 		private void Connect(ImapLoginDialog login, string host, string password) {
@@ -47,7 +27,7 @@ namespace EmlConverter.Tests {
 
 		[Fact]
 		public void UploadsTheTreeToTheServer() {
-			Assert.True(Convert(login => Connect(login, "127.0.0.1", Dovecot.Password)));
+			Assert.True(Convert<ImapLoginDialog>(7, login => Connect(login, "127.0.0.1", Dovecot.Password)));
 			Assert.Empty(messages);
 			using (ImapClient client = new ImapClient()) {
 				client.Connect("127.0.0.1", server.Port, SecureSocketOptions.None);
@@ -65,7 +45,7 @@ namespace EmlConverter.Tests {
 
 		[Fact]
 		public void AnEmptyHostAndAWrongPasswordKeepTheDialogOpenUntilCancel() {
-			Assert.False(Convert(
+			Assert.False(Convert<ImapLoginDialog>(7,
 				login => Connect(login, "", Dovecot.Password),
 				login => Connect(login, "127.0.0.1", "wrong"),
 				login => Ui.Press(Ui.Get<Button>(login, "cancelButton"))));
