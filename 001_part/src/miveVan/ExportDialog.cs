@@ -169,7 +169,8 @@ namespace miveVan {
 				}
 				worker = new BackgroundWorker();
 				worker.DoWork += new DoWorkEventHandler(this.OnDoWork);
-				worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.OnWorkCompleted);
+				// Gtk has no synchronization context, so the completion is handed to the main loop.
+				worker.RunWorkerCompleted += (sender, e) => Gtk.Application.Invoke(delegate { this.OnWorkCompleted(sender, e); });
 				worker.WorkerReportsProgress = true;
 				worker.WorkerSupportsCancellation = true;
 				if (!worker.IsBusy) {
@@ -1222,11 +1223,11 @@ namespace miveVan {
 			} else if (this.Mode == Lang.Strings.ModeMbox()) {
 				ExportToMbox();
 			} else if (this.Mode == Lang.Strings.ModeExchange()) {
-				// This label is set from the worker thread while the UI loop is pumping events.
-				targetLabel.Text = Lang.Strings.ExchangeTargetText();
+				// The worker hands the label to the main loop, which alone touches the widgets.
+				Gtk.Application.Invoke(delegate { targetLabel.Text = Lang.Strings.ExchangeTargetText(); });
 				ExportToExchange();
 			} else if (this.Mode == Lang.Strings.ModeImap()) {
-				targetLabel.Text = Lang.Strings.ImapTargetText();
+				Gtk.Application.Invoke(delegate { targetLabel.Text = Lang.Strings.ImapTargetText(); });
 				ExportToImap();
 			}
 		}
@@ -1318,8 +1319,8 @@ namespace miveVan {
 		}
 
 		/// <summary>
-		/// This runs through the worker's completion event. By the time the UI loop in StartExport
-		/// sees IsBusy turn false, the caption may already be set here as well as there.
+		/// This runs on the main loop after the worker's completion event. The UI loop in
+		/// StartExport sets the caption too once it sees IsBusy turn false.
 		/// </summary>
 		private void OnWorkCompleted(object sender, RunWorkerCompletedEventArgs e) {
 			try {
