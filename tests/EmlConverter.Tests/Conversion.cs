@@ -61,24 +61,11 @@ namespace EmlConverter.Tests {
 		}
 
 		/// <summary>
-		/// Converts with the option; each tick answers a message, keeping its text in messages,
-		/// or hands the login dialog to the next of the answers.
+		/// Converts with the option, answering its messages and its login dialog (see Ui.Answer).
 		/// </summary>
 		protected bool Convert<T>(int option, params Action<T>[] answers) where T : Window {
-			int next = 0;
-			return Convert(option, () => {
-				MessageDialog message = Ui.Visible<MessageDialog>();
-				if (message != null) {
-					messages.Add(message.Text);
-					message.Respond(ResponseType.Close);
-				}
-				T login = Ui.Visible<T>();
-				if (login != null && !Ui.Busy && message == null && next < answers.Length) {
-					answers[next++](login);
-				}
-			});
+			return Convert(option, Ui.Answer(messages, answers));
 		}
-
 	}
 
 	internal static class Mail {

@@ -78,6 +78,25 @@ namespace EmlConverter.Tests {
 		public static bool Busy;
 
 		/// <summary>
+		/// A step that answers each message with Close, keeping its text in messages, and
+		/// otherwise hands the dialog of type T to the next of the answers.
+		/// </summary>
+		public static Action Answer<T>(System.Collections.Generic.List<string> messages, params Action<T>[] answers) where T : Window {
+			int next = 0;
+			return () => {
+				MessageDialog message = Visible<MessageDialog>();
+				if (message != null) {
+					messages.Add(message.Text);
+					message.Respond(ResponseType.Close);
+				}
+				T dialog = Visible<T>();
+				if (dialog != null && !Busy && message == null && next < answers.Length) {
+					answers[next++](dialog);
+				}
+			};
+		}
+
+		/// <summary>
 		/// Runs the action and answers the first message it shows with Close; returns that
 		/// message, or null when none showed.
 		/// </summary>
