@@ -97,19 +97,13 @@ namespace EmlConverter.Tests {
 		}
 
 		/// <summary>
-		/// Runs the action and answers the first message it shows with Close; returns that
-		/// message, or null when none showed.
+		/// Runs the action and answers its messages with Close; returns the first, or null when
+		/// none showed.
 		/// </summary>
 		public static string Message(Action action) {
-			string text = null;
-			Drive(action, () => {
-				MessageDialog dialog = Visible<MessageDialog>();
-				if (dialog != null && text == null) {
-					text = dialog.Text;
-					dialog.Respond(ResponseType.Close);
-				}
-			});
-			return text;
+			System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+			Drive(action, Answer<MessageDialog>(messages));
+			return messages.FirstOrDefault();
 		}
 
 		/// <summary>
