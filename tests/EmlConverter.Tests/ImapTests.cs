@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Gtk;
 using MailKit;
 using MailKit.Net.Imap;
@@ -41,6 +44,25 @@ namespace EmlConverter.Tests {
 				Assert.Equal("Level two", folders[2].GetMessage(0).Subject);
 				Assert.Contains(client.GetFolders(client.PersonalNamespaces[0], true), folder => folder.FullName == "Level1.Level2");
 			}
+		}
+
+		[Fact]
+		public void TheDialogShowsItsProgressWhileASlowServerAnswers() {
+			TcpListener slow = new TcpListener(IPAddress.Loopback, 0);
+			slow.Start();
+			slow.AcceptTcpClientAsync().ContinueWith(accepted => { Thread.Sleep(1500); accepted.Result.Close(); });
+			bool shown = false;
+			System.Action answer = Ui.Answer<ImapLoginDialog>(messages,
+				login => { Connect(login, "127.0.0.1", Dovecot.Password); Ui.Get<Entry>(login, "portEntry").Text = ((IPEndPoint)slow.LocalEndpoint).Port.ToString(); },
+				login => Ui.Press(Ui.Get<Button>(login, "cancelButton")));
+			Assert.False(Convert(7, () => {
+				ImapLoginDialog login = Ui.Visible<ImapLoginDialog>();
+				shown |= Ui.Busy && login != null && Ui.Visible<MessageDialog>() == null && Ui.Get<Label>(login, "statusLabel").Text == a.b.깣꺟();
+				answer();
+			}));
+			slow.Stop();
+			Assert.True(shown);
+			Assert.StartsWith(a.b.깣꺵(), Assert.Single(messages));
 		}
 
 		[Fact]

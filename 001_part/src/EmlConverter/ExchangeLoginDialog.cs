@@ -144,7 +144,8 @@ namespace EmlConverter {
 		}
 		/// <summary>
 		/// Stores the arguments in fields for the worker thread and starts it. It then polls every
-		/// 500 ms and returns only when the worker has set Connected or an error message.
+		/// 500 ms, running the pending GTK events between polls, and returns only when the worker
+		/// has set Connected or an error message.
 		/// </summary>
 		private void Connect(string user, string pass, string version, string server) {
 			userName = user;
@@ -162,6 +163,8 @@ namespace EmlConverter {
 					break;
 				if (!string.IsNullOrEmpty(errorMessage))
 					break;
+				while (Gtk.Application.EventsPending())
+					Gtk.Application.RunIteration();
 				System.Threading.Thread.Sleep(500);
 			}
 		}

@@ -81,9 +81,9 @@ namespace EmlConverter {
 			dialogGeneric.Destroy();
 		}
 		/// <summary>
-		/// Copies the arguments into public fields for the worker. It then polls every 500 ms and
-		/// shows Progress or the error in the status label until Connected or ErrorMessage is set.
-		/// On success it closes the dialog.
+		/// Copies the arguments into public fields for the worker. It then polls every 500 ms, runs
+		/// the pending GTK events between polls and shows Progress or the error in the status label
+		/// until Connected or ErrorMessage is set. On success it closes the dialog.
 		/// </summary>
 		private void Connect(string user, string pass, string security, string host, string port) {
 			this.UserName = user;
@@ -105,6 +105,8 @@ namespace EmlConverter {
 					break;
 				}
 				this.statusLabel.Text = Progress;
+				while (Gtk.Application.EventsPending())
+					Gtk.Application.RunIteration();
 				System.Threading.Thread.Sleep(500);
 			}
 			if (Connected) {
@@ -153,7 +155,7 @@ namespace EmlConverter {
 					this.Progress = a.b.깣꺟();
 					this.Folders = this.Client.ListFolders();
 
-					if (host != a.b.깣꺡() || host != a.b.깣깫()) {
+					if (host != a.b.깣꺡() && host != a.b.깣깫()) {
 						if (this.Folders.Count > 0) {
 							foreach (ImapFolderInfo ifi in this.Folders) {
 								// If several folders match, the last one in the list wins.
@@ -222,8 +224,10 @@ namespace EmlConverter {
 					this.OnClose();
 				}
 				else {
-					// Cleared after a failure so callers never get a client left over from a
-					// failed attempt.
+					// Closed and cleared after a failure so callers never get a client left over
+					// from a failed attempt.
+					if (this.Client != null)
+						this.Client.Dispose();
 					this.Client = null;
 
 					this.connectButton.Sensitive = true;

@@ -22,7 +22,7 @@ namespace Aspose.Email.Clients.Imap {
 	public class ImapFolderInfoCollection : List<ImapFolderInfo> {
 	}
 
-	public class ImapClient {
+	public class ImapClient : System.IDisposable {
 		private MailKit.Net.Imap.ImapClient client;
 
 		public string Host { get; set; }
@@ -36,10 +36,15 @@ namespace Aspose.Email.Clients.Imap {
 			get {
 				if (client == null) {
 					MailKit.Net.Imap.ImapClient connection = new MailKit.Net.Imap.ImapClient();
-					connection.Connect(Host, Port, SecurityOptions == SecurityOptions.None ? SecureSocketOptions.None
-						: SecurityOptions == SecurityOptions.SSLExplicit ? SecureSocketOptions.StartTls
-						: SecurityOptions == SecurityOptions.SSLImplicit ? SecureSocketOptions.SslOnConnect : SecureSocketOptions.Auto);
-					connection.Authenticate(Username, Password);
+					try {
+						connection.Connect(Host, Port, SecurityOptions == SecurityOptions.None ? SecureSocketOptions.None
+							: SecurityOptions == SecurityOptions.SSLExplicit ? SecureSocketOptions.StartTls
+							: SecurityOptions == SecurityOptions.SSLImplicit ? SecureSocketOptions.SslOnConnect : SecureSocketOptions.Auto);
+						connection.Authenticate(Username, Password);
+					} catch {
+						connection.Dispose();
+						throw;
+					}
 					client = connection;
 				}
 				return client;
@@ -91,6 +96,15 @@ namespace Aspose.Email.Clients.Imap {
 
 		public void SubscribeFolder(string name) {
 			Client.GetFolder(name).Subscribe();
+		}
+
+		/// <summary>
+		/// Closes the connection, if one was made.
+		/// </summary>
+		public void Dispose() {
+			if (client != null) {
+				client.Dispose();
+			}
 		}
 
 		/// <summary>
