@@ -64,12 +64,13 @@ namespace EmlConverter.Tests {
 		}
 
 		[Fact]
-		public void ServerModeChecksTheServerThenReportsOneThatMakesNoUrl() {
+		public void ServerModeChecksTheServerThenReportsOneThatMakesNoUrlAndCancelOrCloseEndQuietly() {
 			Assert.False(Convert<ExchangeLoginDialog>(6,
 				login => Fill(login, "", 0),
 				login => Fill(login, "no url", 0),
 				login => Ui.Press(Ui.Get<Button>(login, "cancelButton"))));
-			Assert.Equal(new[] { a.b.깣꺭(), a.b.깣꺖(), a.b.꺱() }, messages);
+			Assert.False(Convert<ExchangeLoginDialog>(6, login => Ui.Close(login)));
+			Assert.Equal(new[] { a.b.깣꺭(), a.b.깣꺖() }, messages);
 		}
 	}
 }

@@ -195,7 +195,7 @@ namespace miveVan
                     {
                         connected = false;
                         service = null;
-                        cancelled = false;
+                        cancelled = true;
                     }
                     else if (passwordDialog.Connected)
                     {
@@ -208,7 +208,6 @@ namespace miveVan
                         cancelled = true;
                         connected = false;
                         service = null;
-                        cancelled = false;
                     }
                     passwordDialog.Destroy();
                 }
