@@ -28,6 +28,17 @@ namespace EmlConverter.Tests {
 		}
 
 		[Fact]
+		public void PstIntoAFolderThatIsGoneShowsTheFailure() {
+			Directory.Delete(output);
+			string status = null;
+			Convert(0, () => {
+				miveVan.ExportDialog dialog = Ui.Visible<miveVan.ExportDialog>();
+				status = dialog == null ? status : Ui.Get<Label>(dialog, "statusLabel").Text;
+			});
+			Assert.Equal(Lang.Strings.FailedMessage(), status);
+		}
+
+		[Fact]
 		public void MsgIsAnOutlookMessagePerMail() {
 			Convert(1);
 			Assert.Equal(new[] { "Level1/Level2/two.msg", "Level1/one.msg", "apple.msg", "plain.msg", "rich.msg" }, Files());

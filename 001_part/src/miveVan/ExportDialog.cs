@@ -143,12 +143,12 @@ namespace miveVan {
 		}
 
 		/// <summary>
-		/// Does nothing unless Folders has entries. The button is left showing the stop caption in
-		/// that case.
+		/// Does nothing unless Folders has entries. The button keeps its close caption in that
+		/// case.
 		/// </summary>
 		public void StartExport() {
-			actionButton.Label = Lang.Strings.StopCaption();
 			if (this.Folders != null && this.Folders.Count > 0) {
+				actionButton.Label = Lang.Strings.StopCaption();
 				targetLabel.Text = OutputFolder;
 				if (this.Mode == Lang.Strings.ModePst()) {
 					modeLabel.Text = Lang.Strings.ModePstLabel();
@@ -1297,23 +1297,23 @@ namespace miveVan {
 		}
 
 		/// <summary>
-		/// Runs on the BackgroundWorker thread. Every exception is swallowed, so the completed
-		/// handler never sees e.Error, and e.Cancelled is never set because CancelAsync is never
-		/// called.
+		/// Runs on the BackgroundWorker thread. An exception from the export reaches the completed
+		/// handler as e.Error; only a failure to open the output folder afterwards is ignored.
+		/// e.Cancelled is never set because CancelAsync is never called.
 		/// </summary>
 		public void OnDoWork(object sender, DoWorkEventArgs e) {
 			isRunning = true;
-			try {
-				this.ReportProgress(0, 100, Lang.Strings.StartingMessage());
-				
-				if (this.Folders != null) {
-					RunExport();
-					// The output folder is opened once the run returns, including after a cancel.
-					// In Exchange and IMAP modes it is opened too, even though nothing is written
-					// there.
+			this.ReportProgress(0, 100, Lang.Strings.StartingMessage());
+			
+			if (this.Folders != null) {
+				RunExport();
+				// The output folder is opened once the run returns, including after a cancel.
+				// In Exchange and IMAP modes it is opened too, even though nothing is written
+				// there.
+				try {
 					Process.Start(this.OutputFolder);
+				} catch {
 				}
-			} catch {
 			}
 			isRunning = false;
 		}

@@ -100,7 +100,11 @@ namespace Aspose.Email.Storage.Pst {
 			get { return RootFolder; }
 		}
 
+		/// <summary>
+		/// Creates the file at once, so a path that cannot be written fails here, as a real store does.
+		/// </summary>
 		public static PersonalStorage Create(string path, FileFormatVersion version) {
+			File.Create(path).Dispose();
 			return new PersonalStorage(path);
 		}
 
