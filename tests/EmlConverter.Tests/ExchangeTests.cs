@@ -44,22 +44,18 @@ namespace EmlConverter.Tests {
 
 		[Fact]
 		public void ServerModeConnectsToTheServerUrlWithTheChosenVersion() {
-			Uri url = null;
-			ExchangeVersion version = 0;
+			ExchangeLoginDialog dialog = null;
 			Assert.True(Convert<ExchangeLoginDialog>(6, login => {
 				Ui.Get<RadioButton>(login, "serverRadio").Active = true;
 				Assert.True(Ui.Get<HBox>(login, "serverBox").Sensitive && Ui.Get<HBox>(login, "versionBox").Sensitive);
 				Ui.Get<RadioButton>(login, "cloudRadio").Active = true;
 				Assert.False(Ui.Get<HBox>(login, "serverBox").Sensitive || Ui.Get<HBox>(login, "versionBox").Sensitive);
 				Fill(login, "mail.test", 3);
-				GLib.Idle.Add(() => {
-					url = Ui.Get<ExchangeService>(login, "Service").Url;
-					version = Ui.Get<ExchangeService>(login, "Service").RequestedServerVersion;
-					return false;
-				});
+				dialog = login;
 			}));
-			Assert.Equal(new Uri("https://mail.test/EWS/Exchange.asmx"), url);
-			Assert.Equal(ExchangeVersion.Exchange2010_SP2, version);
+			// Read once the dialog has connected: while it waits, its worker replaces Service.
+			Assert.Equal(new Uri("https://mail.test/EWS/Exchange.asmx"), dialog.Service.Url);
+			Assert.Equal(ExchangeVersion.Exchange2010_SP2, dialog.Service.RequestedServerVersion);
 			Assert.True(Directory.Exists(Path.Combine(Path.GetTempPath(), "exchange-standin", "mail.test", user, "Level1", "Level2")));
 		}
 
