@@ -46,7 +46,7 @@ namespace EmlConverter.Tests {
 		public void OpenFolderListsTheTreeCheckedRootFirst() {
 			OpenTree();
 			Assert.Equal(new[] { "1 " + a.b.꺟() + " True", "2 a True", "3 a1 True", "2 b True" }, Rows());
-			Assert.Equal(4, Ui.Get<System.Collections.Generic.List<깬.꺆>>(window, "selectedItems").Count);
+			Assert.Equal(4, Ui.Get<System.Collections.Generic.List<깬.FolderEntry>>(window, "selectedItems").Count);
 			string other = Ui.Temp("other");
 			Ui.Choose(other, () => Ui.Get<Button>(window, "_openFolderButton").Click());
 			Assert.Equal(new[] { "1 " + a.b.꺟() + " True" }, Rows());

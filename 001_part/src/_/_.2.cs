@@ -1,116 +1,116 @@
 namespace 깬
 {
-	public class 깧
+	public class AppInfo
 	{
-		private string value1;
-		private string value2;
-		private string value3;
-		private string value4;
-		private string value5;
-		private string value6;
-		private string value7;
-		private string value8;
-		private string value9;
-		private string value10;
+		private string productName;
+		private string version;
+		private string purchaseUrl;
+		private string releaseDate;
+		private string downloadUrl;
+		private string helpUrl;
+		private string supportEmail;
+		private string website;
+		private string price;
+		private string description;
 
-		public void 깬(string value)
+		public void SetProductName(string value)
 		{
-			this.value1 = value;
+			this.productName = value;
 		}
 
-		public string 깬()
+		public string ProductName()
 		{
-			return this.value1;
+			return this.productName;
 		}
 
-		public void 깿(string value)
+		public void SetVersion(string value)
 		{
-			this.value2 = value;
+			this.version = value;
 		}
 
-		public string 깿()
+		public string Version()
 		{
-			return this.value2;
+			return this.version;
 		}
 
-		public void 깣(string value)
+		public void SetPurchaseUrl(string value)
 		{
-			this.value3 = value;
+			this.purchaseUrl = value;
 		}
 
-		public string 깣()
+		public string PurchaseUrl()
 		{
-			return this.value3;
+			return this.purchaseUrl;
 		}
 
-		public void n(string value)
+		public void SetReleaseDate(string value)
 		{
-			this.value4 = value;
+			this.releaseDate = value;
 		}
 
-		public string n()
+		public string ReleaseDate()
 		{
-			return this.value4;
+			return this.releaseDate;
 		}
 
-		public void 깉(string value)
+		public void SetDownloadUrl(string value)
 		{
-			this.value5 = value;
+			this.downloadUrl = value;
 		}
 
-		public string 깉()
+		public string DownloadUrl()
 		{
-			return this.value5;
+			return this.downloadUrl;
 		}
 
-		public void 꺆(string value)
+		public void SetHelpUrl(string value)
 		{
-			this.value6 = value;
+			this.helpUrl = value;
 		}
 
-		public string 꺆()
+		public string HelpUrl()
 		{
-			return this.value6;
+			return this.helpUrl;
 		}
 
-		public void 깞(string value)
+		public void SetSupportEmail(string value)
 		{
-			this.value7 = value;
+			this.supportEmail = value;
 		}
 
-		public string 깞()
+		public string SupportEmail()
 		{
-			return this.value7;
+			return this.supportEmail;
 		}
 
-		public void 꺣(string value)
+		public void SetWebsite(string value)
 		{
-			this.value8 = value;
+			this.website = value;
 		}
 
-		public string 꺣()
+		public string Website()
 		{
-			return this.value8;
+			return this.website;
 		}
 
-		public void 꺰(string value)
+		public void SetPrice(string value)
 		{
-			this.value9 = value;
+			this.price = value;
 		}
 
-		public string 꺰()
+		public string Price()
 		{
-			return this.value9;
+			return this.price;
 		}
 
-		public void 깡(string value)
+		public void SetDescription(string value)
 		{
-			this.value10 = value;
+			this.description = value;
 		}
 
-		public string 깡()
+		public string Description()
 		{
-			return this.value10;
+			return this.description;
 		}
 	}
 }

@@ -3,41 +3,41 @@ using Gtk;
 
 namespace 깬
 {
-	public class 꺆
+	public class FolderEntry
 	{
-		private TreeIter firstIter;
-		private TreeIter secondIter;
-		private string text;
+		private TreeIter iter;
+		private TreeIter parent;
+		private string fullPath;
 		private List<깉> items;
 
-		public void 깬(TreeIter value)
+		public void SetIter(TreeIter value)
 		{
-			this.firstIter = value;
+			this.iter = value;
 		}
 
-		public TreeIter 깬()
+		public TreeIter Iter()
 		{
-			return this.firstIter;
+			return this.iter;
 		}
 
-		public void 깿(TreeIter value)
+		public void SetParent(TreeIter value)
 		{
-			this.secondIter = value;
+			this.parent = value;
 		}
 
-		public TreeIter 깿()
+		public TreeIter Parent()
 		{
-			return this.secondIter;
+			return this.parent;
 		}
 
-		public void 깬(string value)
+		public void SetFullPath(string value)
 		{
-			this.text = value;
+			this.fullPath = value;
 		}
 
-		public string 깣()
+		public string FullPath()
 		{
-			return this.text;
+			return this.fullPath;
 		}
 
 		public void 깬(List<깉> value)

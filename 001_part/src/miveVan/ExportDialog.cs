@@ -55,11 +55,11 @@ namespace miveVan {
 		}
 		private string sourceRoot;
 
-		public List<깬.꺆> Folders {
+		public List<깬.FolderEntry> Folders {
 			get { return folders; }
 			set { folders = value; }
 		}
-		private List<깬.꺆> folders;
+		private List<깬.FolderEntry> folders;
 
 		public ExchangeService Exchange {
 			get { return exchangeService; }
@@ -496,7 +496,7 @@ namespace miveVan {
 		public void ExportToPst() {
 			this.CreatePstFileName();
 			this.OpenPst(PstFilePath);
-			foreach (깬.꺆 c in this.Folders) {
+			foreach (깬.FolderEntry c in this.Folders) {
 				if (cancelRequested) {
 					break;
 				}
@@ -505,7 +505,7 @@ namespace miveVan {
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -515,7 +515,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-				string b = c.깣();
+				string b = c.FullPath();
 				// The source root itself maps to the store's Inbox. Other folders keep their path
 				// relative to SourceRoot.
 				if (b == this.SourceRoot) {
@@ -528,7 +528,7 @@ namespace miveVan {
 				}
 				currentFolderText = b;
 				try {
-					DirectoryInfo d = new DirectoryInfo(c.깣());
+					DirectoryInfo d = new DirectoryInfo(c.FullPath());
 					List<FileInfo> s = this.GetMailFiles(d);
 					int si = 0;
 					int sc = s.Count;
@@ -593,14 +593,14 @@ namespace miveVan {
 		}
 
 		public void ExportToMsg() {
-			foreach (깬.꺆 c in this.Folders) {
+			foreach (깬.FolderEntry c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -610,7 +610,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.깣();
+					string cp = c.FullPath();
 					// The source root writes straight into OutputFolder. Subfolders are mirrored
 					// beneath it through CreateSubDirectories.
 					if (cp == this.SourceRoot) {
@@ -629,7 +629,7 @@ namespace miveVan {
 					currentFolderText = cp;
 					if (Directory.Exists(cp)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.깣());
+							DirectoryInfo d = new DirectoryInfo(c.FullPath());
 							List<FileInfo> s = this.GetMailFiles(d);
 							int si = 0;
 							int sc = s.Count;
@@ -675,14 +675,14 @@ namespace miveVan {
 		}
         public void ExportToMbox() {
             MboxStorageWriter mboxWriter = null;
-			foreach (깬.꺆 c in this.Folders) {
+			foreach (깬.FolderEntry c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -693,7 +693,7 @@ namespace miveVan {
 				}
 				if (folderChecked) {
 
-					string cp = c.깣();
+					string cp = c.FullPath();
 					if (cp == this.SourceRoot) {
 						cp = this.OutputFolder;
 					} else {
@@ -710,7 +710,7 @@ namespace miveVan {
 					currentFolderText = cp;
 					if (Directory.Exists(cp)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.깣());
+							DirectoryInfo d = new DirectoryInfo(c.FullPath());
 							// One mbox file per source folder, named after the folder in lower
 							// case. No file is created for a folder with no mail files.
 							string fn = d.Name.ToLower();
@@ -761,14 +761,14 @@ namespace miveVan {
 		}
 		
 		public void ExportToEmlx() {
-			foreach (깬.꺆 c in this.Folders) {
+			foreach (깬.FolderEntry c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -778,7 +778,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.깣();
+					string cp = c.FullPath();
 					if (cp == this.SourceRoot) {
 						cp = this.OutputFolder;
 					} else {
@@ -795,7 +795,7 @@ namespace miveVan {
 					currentFolderText = cp;
 					if (Directory.Exists(cp)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.깣());
+							DirectoryInfo d = new DirectoryInfo(c.FullPath());
 							List<FileInfo> s = this.GetMailFiles(d);
 							int si = 0;
 							int sc = s.Count;
@@ -838,14 +838,14 @@ namespace miveVan {
 		}
 		
 		public void ExportToHtml() {
-			foreach (깬.꺆 c in this.Folders) {
+			foreach (깬.FolderEntry c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -855,7 +855,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.깣();
+					string cp = c.FullPath();
 					if (cp == this.SourceRoot) {
 						cp = this.OutputFolder;
 					} else {
@@ -872,7 +872,7 @@ namespace miveVan {
 					currentFolderText = cp;
 					if (Directory.Exists(cp)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.깣());
+							DirectoryInfo d = new DirectoryInfo(c.FullPath());
 							List<FileInfo> s = this.GetMailFiles(d);
 							int si = 0;
 							int sc = s.Count;
@@ -915,14 +915,14 @@ namespace miveVan {
 		}
 		
 		public void ExportToMhtml() {
-			foreach (깬.꺆 c in this.Folders) {
+			foreach (깬.FolderEntry c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -932,7 +932,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.깣();
+					string cp = c.FullPath();
 					if (cp == this.SourceRoot) {
 						cp = this.OutputFolder;
 					} else {
@@ -949,7 +949,7 @@ namespace miveVan {
 					currentFolderText = cp;
 					if (Directory.Exists(cp)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.깣());
+							DirectoryInfo d = new DirectoryInfo(c.FullPath());
 							List<FileInfo> s = this.GetMailFiles(d);
 							int si = 0;
 							int sc = s.Count;
@@ -992,14 +992,14 @@ namespace miveVan {
 		}
 
 		public void ExportToExchange() {
-			foreach (깬.꺆 c in this.Folders) {
+			foreach (깬.FolderEntry c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -1009,7 +1009,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.깣();
+					string cp = c.FullPath();
 					if (cp == this.SourceRoot) {
 						// The source root uploads into a top-level folder named by InboxName under
 						// the message root. It is created if it is absent.
@@ -1021,7 +1021,7 @@ namespace miveVan {
 					statusMessage = Lang.Strings.UploadingMessage();
 					currentFolderText = cp;
 					try {
-						DirectoryInfo d = new DirectoryInfo(c.깣());
+						DirectoryInfo d = new DirectoryInfo(c.FullPath());
 						List<FileInfo> s = this.GetMailFiles(d);
 						int si = 0;
 						int sc = s.Count;
@@ -1120,14 +1120,14 @@ namespace miveVan {
 		}
 
 		public void ExportToImap() {
-			foreach (깬.꺆 c in this.Folders) {
+			foreach (깬.FolderEntry c in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.깬(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -1137,7 +1137,7 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.깣();
+					string cp = c.FullPath();
 					if (cp == this.SourceRoot) {
 						CurrentImapFolder = this.GetImapFolder(Lang.Strings.InboxName(), Lang.Strings.Empty());
 					} else {
@@ -1154,7 +1154,7 @@ namespace miveVan {
 						statusMessage = Lang.Strings.UploadingMessage();
 						currentFolderText = cp;
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.깣());
+							DirectoryInfo d = new DirectoryInfo(c.FullPath());
 							List<FileInfo> s = this.GetMailFiles(d);
 							int si = 0;
 							int sc = s.Count;

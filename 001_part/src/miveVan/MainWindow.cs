@@ -47,8 +47,8 @@ namespace miveVan
         ImapFolderInfoCollection folderInfoCol;
 
 		private 깬.깣 licenseInfo = new 깬.깣();
-		private 깬.깧 appInfo = new 깬.깧();
-		private List<깬.꺆> selectedItems = new List<깬.꺆>();
+		private 깬.AppInfo appInfo = new 깬.AppInfo();
+		private List<깬.FolderEntry> selectedItems = new List<깬.FolderEntry>();
 
         private static readonly byte[] KeySalt = Encoding.ASCII.GetBytes("SALT_PLACEHOLDER");
 
@@ -314,7 +314,7 @@ namespace miveVan
 		{
             try
 			{
-				string ver = appInfo.깿();
+				string ver = appInfo.Version();
 
 				if (string.IsNullOrEmpty(ver))
 				{
@@ -374,16 +374,16 @@ namespace miveVan
                 {
                     foreach (var rec in doc.Elements(a.b.꺺()))
                     {
-                        appInfo.깬(rec.Element(a.b.깕()).Value.ToString());
-                        appInfo.깿(rec.Element(a.b.꺙()).Value.ToString());
-                        appInfo.깣(rec.Element(a.b.꺮()).Value.ToString());
-                        appInfo.n(rec.Element(a.b.깹()).Value.ToString());
-                        appInfo.깉(rec.Element(a.b.깃()).Value.ToString());
-                        appInfo.꺆(rec.Element(a.b.껁()).Value.ToString());
-                        appInfo.깞(rec.Element(a.b.깪()).Value.ToString());
-                        appInfo.꺣(rec.Element(a.b.꺛()).Value.ToString());
-                        appInfo.꺰(rec.Element(a.b.깢()).Value.ToString());
-                        appInfo.깡(rec.Element(a.b.깜()).Value.ToString());
+                        appInfo.SetProductName(rec.Element(a.b.깕()).Value.ToString());
+                        appInfo.SetVersion(rec.Element(a.b.꺙()).Value.ToString());
+                        appInfo.SetPurchaseUrl(rec.Element(a.b.꺮()).Value.ToString());
+                        appInfo.SetReleaseDate(rec.Element(a.b.깹()).Value.ToString());
+                        appInfo.SetDownloadUrl(rec.Element(a.b.깃()).Value.ToString());
+                        appInfo.SetHelpUrl(rec.Element(a.b.껁()).Value.ToString());
+                        appInfo.SetSupportEmail(rec.Element(a.b.깪()).Value.ToString());
+                        appInfo.SetWebsite(rec.Element(a.b.꺛()).Value.ToString());
+                        appInfo.SetPrice(rec.Element(a.b.깢()).Value.ToString());
+                        appInfo.SetDescription(rec.Element(a.b.깜()).Value.ToString());
                     }
                 }
             }
@@ -532,7 +532,7 @@ namespace miveVan
 
         protected void WorkStart(object sender, EventArgs e)
         {
-			selectedItems = new List<깬.꺆>();
+			selectedItems = new List<깬.FolderEntry>();
             FileChooserDialog fileChooser = new FileChooserDialog(a.b.꺾(), null, FileChooserAction.SelectFolder);
             fileChooser.AddButton(Gtk.Stock.Cancel, ResponseType.Cancel);
             fileChooser.AddButton(Gtk.Stock.SelectAll, ResponseType.Ok);
@@ -560,10 +560,10 @@ namespace miveVan
 
                 TreeIter root = tree.AppendValues(true, global::Stetic.IconLoader.LoadIcon(this, a.b.꺽(), IconSize.Menu), a.b.꺟());
                 rootDirectory = new DirectoryInfo(sourceFolder);
-                깬.꺆 rtfld = new 깬.꺆();
-                rtfld.깬(sourceFolder);
-                rtfld.깬(root);
-                rtfld.깿(root);
+                깬.FolderEntry rtfld = new 깬.FolderEntry();
+                rtfld.SetFullPath(sourceFolder);
+                rtfld.SetIter(root);
+                rtfld.SetParent(root);
                 this.selectedItems.Add(rtfld);
 
                 foreach (DirectoryInfo directoryInfo in rootDirectory.GetDirectories())
@@ -573,11 +573,11 @@ namespace miveVan
 						string display_name = directoryInfo.Name;
 
 						childIter = tree.AppendValues(root, true, global::Stetic.IconLoader.LoadIcon(this, a.b.꺽(), IconSize.Menu), display_name);
-						깬.꺆 sfld = new 깬.꺆();
-						sfld.깬(directoryInfo.FullName);
-                        sfld.깬(childIter);
+						깬.FolderEntry sfld = new 깬.FolderEntry();
+						sfld.SetFullPath(directoryInfo.FullName);
+                        sfld.SetIter(childIter);
                         
-                        sfld.깿(root);
+                        sfld.SetParent(root);
 						this.selectedItems.Add(sfld);
 						StartRecursiveSearching(tree, directoryInfo, childIter);
 					}
@@ -597,10 +597,10 @@ namespace miveVan
                         string display_name = dFld.Name;
 
                         childIter = tree.AppendValues(root, true, global::Stetic.IconLoader.LoadIcon(this, a.b.꺽(), IconSize.Menu), display_name);
-                        깬.꺆 fld = new 깬.꺆();
-                        fld.깬(dFld.FullName);
-                        fld.깬(childIter);
-                        fld.깿(root);
+                        깬.FolderEntry fld = new 깬.FolderEntry();
+                        fld.SetFullPath(dFld.FullName);
+                        fld.SetIter(childIter);
+                        fld.SetParent(root);
                         selectedItems.Add(fld);
                         StartRecursiveSearching(tree, dFld, childIter);
                     }
@@ -638,15 +638,15 @@ namespace miveVan
 
 		private void SetChildRow(TreeIter iter, bool check)
 		{
-            foreach (깬.꺆 fld in selectedItems) 
+            foreach (깬.FolderEntry fld in selectedItems) 
             {
-                if (fld.깿().Equals(iter) && !fld.깬().Equals(iter))
+                if (fld.Parent().Equals(iter) && !fld.Iter().Equals(iter))
                 {
-                    _folderTreeView.Model.SetValue(fld.깬(), 0, check);
+                    _folderTreeView.Model.SetValue(fld.Iter(), 0, check);
 
-                    if (_folderTreeView.Model.IterHasChild(fld.깬()))
+                    if (_folderTreeView.Model.IterHasChild(fld.Iter()))
                     {
-                        SetChildRow(fld.깬(), check);
+                        SetChildRow(fld.Iter(), check);
                     }
                 }
             }
@@ -694,9 +694,9 @@ namespace miveVan
 
         protected void LicenseClicked(object sender, EventArgs e)
         {
-			if (appInfo != null && appInfo.깣() != null)
+			if (appInfo != null && appInfo.PurchaseUrl() != null)
 			{
-				Process.Start(appInfo.깣());
+				Process.Start(appInfo.PurchaseUrl());
 			}
         }
 
