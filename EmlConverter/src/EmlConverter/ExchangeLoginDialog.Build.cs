@@ -1,6 +1,6 @@
 namespace EmlConverter {
 	public partial class ExchangeLoginDialog {
-		protected virtual void 깧() {
+		protected virtual void Build() {
 			global::Stetic.Gui.Initialize(this);
 			this.WindowPosition = global::Gtk.WindowPosition.CenterOnParent;
 			// Internal child EmlConverter.ExchangeLoginDialog.VBox

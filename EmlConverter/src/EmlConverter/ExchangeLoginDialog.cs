@@ -60,7 +60,7 @@ namespace EmlConverter {
 		public ExchangeService Service = new ExchangeService();
 
 		public ExchangeLoginDialog(Gtk.Window parent) : base() {
-			this.깧();
+			this.Build();
 			this.TransientFor = parent;
 			FirstAttempt = true;
 			Connected = false;

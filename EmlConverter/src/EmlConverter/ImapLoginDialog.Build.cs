@@ -1,6 +1,6 @@
 namespace EmlConverter {
 	public partial class ImapLoginDialog {
-		protected virtual void 꺆() {
+		protected virtual void Build() {
 			global::Stetic.Gui.Initialize(this);
 			this.WindowPosition = global::Gtk.WindowPosition.CenterOnParent;
 			// Internal child EmlConverter.ImapLoginDialog.VBox

@@ -69,7 +69,7 @@ namespace EmlConverter {
 		private Gtk.Button connectButton;
 
 		public ImapLoginDialog(Gtk.Window parent) : base() {
-			this.꺆();
+			this.Build();
 			this.TransientFor = parent;
 			FirstAttempt = true;
 			Connected = false;
