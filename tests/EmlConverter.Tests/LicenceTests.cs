@@ -59,7 +59,7 @@ namespace EmlConverter.Tests {
 			miveVan.MainWindow window = Start();
 			List<string> messages = new List<string>();
 			Func<깬.깞, Button> activate = dialog => Ui.Get<Button>(dialog, "button1");
-			Ui.Drive(() => Ui.Get<Gtk.Action>(window, "_selectOutputFolder").Activate(), Ui.Answer<깬.깞>(messages,
+			Ui.Drive(() => Ui.Get<Gtk.Action>(window, "_enterLicense").Activate(), Ui.Answer<깬.깞>(messages,
 				dialog => Ui.Press(activate(dialog)),
 				dialog => {
 					Ui.Get<Entry>(dialog, "userNameEntry").Text = "Tester";

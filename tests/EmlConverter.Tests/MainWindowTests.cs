@@ -106,7 +106,7 @@ namespace EmlConverter.Tests {
 				});
 				Assert.True(quitting);
 			};
-			run(started => Ui.Get<Gtk.Action>(started, "_selectContentFolder").Activate());
+			run(started => Ui.Get<Gtk.Action>(started, "_quit").Activate());
 			run(started => Ui.Close(started));
 		}
 	}
