@@ -137,18 +137,18 @@ namespace miveVan
             CellRendererText nameCell = new CellRendererText();
             nameColumn.PackStart(nameCell, true);
             nameColumn.MinWidth = 350;
-            nameColumn.AddAttribute(nameCell, a.b.꺰(), 2);
+            nameColumn.AddAttribute(nameCell, a.b.꺰(), NameColumn);
 
             treeStore = new TreeStore(typeof(bool), typeof(Gdk.Pixbuf), typeof(string));
 
             TreeViewColumn col = new TreeViewColumn();
             CellRendererToggle toggle = new CellRendererToggle();
             col.PackStart(toggle, true);
-            col.AddAttribute(toggle, a.b.깡(), 0);
+            col.AddAttribute(toggle, a.b.깡(), CheckColumn);
             col.Title = a.b.깎();
             col.Clickable = true;
             _folderTreeView.AppendColumn(col);
-            _folderTreeView.AppendColumn(a.b.꺩(), new CellRendererPixbuf(), a.b.꺯(), 1);
+            _folderTreeView.AppendColumn(a.b.꺩(), new CellRendererPixbuf(), a.b.꺯(), IconColumn);
             _folderTreeView.AppendColumn(nameColumn);
 
             _folderTreeView.Model = treeStore;
@@ -642,7 +642,7 @@ namespace miveVan
             {
                 if (fld.Parent().Equals(iter) && !fld.Iter().Equals(iter))
                 {
-                    _folderTreeView.Model.SetValue(fld.Iter(), 0, check);
+                    _folderTreeView.Model.SetValue(fld.Iter(), CheckColumn, check);
 
                     if (_folderTreeView.Model.IterHasChild(fld.Iter()))
                     {
@@ -665,9 +665,9 @@ namespace miveVan
 			{
 				try
 				{
-					if(tree.Model.GetValue(selected, 0).ToString() == a.b.깄())
+					if(tree.Model.GetValue(selected, CheckColumn).ToString() == a.b.깄())
                     {
-                        tree.Model.SetValue(selected, 0, false);
+                        tree.Model.SetValue(selected, CheckColumn, false);
                         if (tree.Model.IterHasChild(selected))
                         {
                             SetChildRow(selected, false);
@@ -675,7 +675,7 @@ namespace miveVan
                     }
                     else
                     {
-                        tree.Model.SetValue(selected, 0, true);
+                        tree.Model.SetValue(selected, CheckColumn, true);
                         if (tree.Model.IterHasChild(selected))
                         {
                             SetChildRow(selected, true);
