@@ -481,16 +481,16 @@ namespace miveVan {
 		/// Filters by extension only, compared in lower case, so upper-case extensions are
 		/// accepted. Subfolders are not searched, because each folder is its own FolderEntry.
 		/// </summary>
-		public List<FileInfo> GetMailFiles(DirectoryInfo 폴더) {
-			FileInfo[] 폴파일들 = 폴더.GetFiles();
-			List<FileInfo> 리스트파일 = new List<FileInfo>();
-			foreach (FileInfo 폴파일 in 폴파일들) {
-				string 확장자 = 폴파일.Extension.ToLower();
-				if (확장자 == Lang.Strings.EmlExtension() || 확장자 == Lang.Strings.EmlxExtension()) {
-					리스트파일.Add(폴파일);
+		public List<FileInfo> GetMailFiles(DirectoryInfo folder) {
+			FileInfo[] files = folder.GetFiles();
+			List<FileInfo> mailFiles = new List<FileInfo>();
+			foreach (FileInfo file in files) {
+				string extension = file.Extension.ToLower();
+				if (extension == Lang.Strings.EmlExtension() || extension == Lang.Strings.EmlxExtension()) {
+					mailFiles.Add(file);
 				}
 			}
-			return 리스트파일;
+			return mailFiles;
 		}
 
 		public void ExportToPst() {
@@ -1248,17 +1248,17 @@ namespace miveVan {
 				// array.
 				using (FileStream fs = new FileStream(tempFile, FileMode.Open, FileAccess.Read)) {
 					Byte[] binaryData = new Byte[fs.Length];
-					long bytesRead = fs.Length;
+					long bytesLeft = fs.Length;
 					int offset = 0;
 					int chunkSize = 0;
-					while (bytesRead > 0) {
-						chunkSize = fs.Read(binaryData, offset, (int)bytesRead);
+					while (bytesLeft > 0) {
+						chunkSize = fs.Read(binaryData, offset, (int)bytesLeft);
 						if (chunkSize == 0) {
 							break;
 						}
 
 						offset += chunkSize;
-						bytesRead -= chunkSize;
+						bytesLeft -= chunkSize;
 					}
 					pom.MimeContent = new MimeContent(Lang.Strings.MimeCharset(), binaryData);
 					fs.Close();
@@ -1339,7 +1339,7 @@ namespace miveVan {
 			}
 		}
 
-		public void ReportProgress(int current, int total, string 메시지) {
+		public void ReportProgress(int current, int total, string message) {
 			try {
 				// Totals of five or fewer leave progressPercent unchanged, so tiny folders never
 				// move the bar. For example, current 7 and total 40 gives round(700 / 40.0) = 18.
@@ -1352,10 +1352,10 @@ namespace miveVan {
 
 			// Keeps the shared status text to at most 50 characters plus the ellipsis. This string
 			// is read by the UI loop in StartExport while the worker keeps writing it.
-			if (메시지.Length > 50) {
-				메시지 = 메시지.Substring(0, 50) + Lang.Strings.Ellipsis();
+			if (message.Length > 50) {
+				message = message.Substring(0, 50) + Lang.Strings.Ellipsis();
 			}
-			statusMessage = 메시지;
+			statusMessage = message;
 		}    
     }
 }
