@@ -496,7 +496,7 @@ namespace miveVan {
 		public void ExportToPst() {
 			this.CreatePstFileName();
 			this.OpenPst(PstFilePath);
-			foreach (깬.FolderEntry c in this.Folders) {
+			foreach (깬.FolderEntry entry in this.Folders) {
 				if (cancelRequested) {
 					break;
 				}
@@ -505,7 +505,7 @@ namespace miveVan {
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(entry.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -515,24 +515,24 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-				string b = c.FullPath();
+				string folderPath = entry.FullPath();
 				// The source root itself maps to the store's Inbox. Other folders keep their path
 				// relative to SourceRoot.
-				if (b == this.SourceRoot) {
+				if (folderPath == this.SourceRoot) {
 					targetPstFolder = inboxFolder;
 				} else {
 					// Replace removes every occurrence of SourceRoot, not only the leading one.
-					b = b.Replace(this.SourceRoot, Lang.Strings.Empty());
-					this.CreatePstFolderPath(b, Lang.Strings.Empty());
-					targetPstFolder = GetPstFolder(b);
+					folderPath = folderPath.Replace(this.SourceRoot, Lang.Strings.Empty());
+					this.CreatePstFolderPath(folderPath, Lang.Strings.Empty());
+					targetPstFolder = GetPstFolder(folderPath);
 				}
-				currentFolderText = b;
+				currentFolderText = folderPath;
 				try {
-					DirectoryInfo d = new DirectoryInfo(c.FullPath());
-					List<FileInfo> s = this.GetMailFiles(d);
+					DirectoryInfo directory = new DirectoryInfo(entry.FullPath());
+					List<FileInfo> files = this.GetMailFiles(directory);
 					int si = 0;
-					int sc = s.Count;
-					foreach (FileInfo fi in s) {
+					int sc = files.Count;
+					foreach (FileInfo file in files) {
 						// The trial edition stops after indices 0 to 29, which is 30 files per
 						// folder. The index also counts files that fail, because of the increment
 						// after each try.
@@ -543,22 +543,21 @@ namespace miveVan {
 							break;
 						}
 						try {
-							string pa = fi.FullName;
-							string fe = fi.Extension.ToLower();
-							if (fe == Lang.Strings.EmlExtension() || fe == Lang.Strings.EmlxExtension()) {
-								MailMessage lo = MailMessage.Load(pa);
-								if (lo != null) {
-									MapiMessage lm = MapiMessage.FromMailMessage(lo);
-									targetPstFolder.AddMessage(lm);
-									string ar;
+							string filePath = file.FullName;
+							string extension = file.Extension.ToLower();
+							if (extension == Lang.Strings.EmlExtension() || extension == Lang.Strings.EmlxExtension()) {
+								MailMessage mail = MailMessage.Load(filePath);
+								if (mail != null) {
+									MapiMessage mapiMessage = MapiMessage.FromMailMessage(mail);
+									targetPstFolder.AddMessage(mapiMessage);
 									// Progress text is the prefix, then the zero-based index,
 									// separator, total, suffix and subject. For example, the first
 									// of 12 files shows index 0 of 12.
-									ar = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
-									if (lm.Subject != null) {
-										ar += lm.Subject;
+									string progressText = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
+									if (mapiMessage.Subject != null) {
+										progressText += mapiMessage.Subject;
 									}
-									this.ReportProgress(si, sc, ar);
+									this.ReportProgress(si, sc, progressText);
 								}
 							}
 							si = si + 1;
@@ -593,14 +592,14 @@ namespace miveVan {
 		}
 
 		public void ExportToMsg() {
-			foreach (깬.FolderEntry c in this.Folders) {
+			foreach (깬.FolderEntry entry in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(entry.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -610,30 +609,30 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.FullPath();
+					string folderPath = entry.FullPath();
 					// The source root writes straight into OutputFolder. Subfolders are mirrored
 					// beneath it through CreateSubDirectories.
-					if (cp == this.SourceRoot) {
-						cp = this.OutputFolder;
+					if (folderPath == this.SourceRoot) {
+						folderPath = this.OutputFolder;
 					} else {
-						cp = cp.Replace(this.SourceRoot, Lang.Strings.Empty());
-						cp = this.CreateSubDirectories(this.OutputFolder, cp);
+						folderPath = folderPath.Replace(this.SourceRoot, Lang.Strings.Empty());
+						folderPath = this.CreateSubDirectories(this.OutputFolder, folderPath);
 					}
 					try {
-						if (!Directory.Exists(cp)) {
-							Directory.CreateDirectory(cp);
+						if (!Directory.Exists(folderPath)) {
+							Directory.CreateDirectory(folderPath);
 							lastCreatedNotice = createdNotice;
 						}
 					} catch {
 					}
-					currentFolderText = cp;
-					if (Directory.Exists(cp)) {
+					currentFolderText = folderPath;
+					if (Directory.Exists(folderPath)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.FullPath());
-							List<FileInfo> s = this.GetMailFiles(d);
+							DirectoryInfo directory = new DirectoryInfo(entry.FullPath());
+							List<FileInfo> files = this.GetMailFiles(directory);
 							int si = 0;
-							int sc = s.Count;
-							foreach (FileInfo fi in s) {
+							int sc = files.Count;
+							foreach (FileInfo file in files) {
 								if (this.Edition.ToLower() == Lang.Strings.TrialEdition() && si > 29) {
 									break;
 								}
@@ -641,26 +640,25 @@ namespace miveVan {
 									break;
 								}
 								try {
-									string pa = fi.FullName;
-									string fn = fi.Name;
-									string fe = fi.Extension.ToLower();
+									string filePath = file.FullName;
+									string fileName = file.Name;
+									string extension = file.Extension.ToLower();
 									
 									// Replace swaps every occurrence of the extension text in the
 									// lowered name, not only the suffix, and the output name is
 									// always lower case.
-									fn = fn.ToLower().Replace(fe, Lang.Strings.ExtensionDot() + this.Mode);
-									string fl = System.IO.Path.Combine(cp, fn);
-									if (fe == Lang.Strings.EmlExtension() || fe == Lang.Strings.EmlxExtension()) {
-										MailMessage lo = MailMessage.Load(pa);
-										if (lo != null) {
-											MapiMessage lm = MapiMessage.FromMailMessage(lo);
-											lm.Save(fl, SaveOptions.DefaultMsg);
-											string ar;
-											ar = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
-											if (lm.Subject != null) {
-												ar += lm.Subject;
+									fileName = fileName.ToLower().Replace(extension, Lang.Strings.ExtensionDot() + this.Mode);
+									string outputFile = System.IO.Path.Combine(folderPath, fileName);
+									if (extension == Lang.Strings.EmlExtension() || extension == Lang.Strings.EmlxExtension()) {
+										MailMessage mail = MailMessage.Load(filePath);
+										if (mail != null) {
+											MapiMessage mapiMessage = MapiMessage.FromMailMessage(mail);
+											mapiMessage.Save(outputFile, SaveOptions.DefaultMsg);
+											string progressText = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
+											if (mapiMessage.Subject != null) {
+												progressText += mapiMessage.Subject;
 											}
-											this.ReportProgress(si, sc, ar);
+											this.ReportProgress(si, sc, progressText);
 										}
 									}
 									si = si + 1;
@@ -675,14 +673,14 @@ namespace miveVan {
 		}
         public void ExportToMbox() {
             MboxStorageWriter mboxWriter = null;
-			foreach (깬.FolderEntry c in this.Folders) {
+			foreach (깬.FolderEntry entry in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(entry.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -693,38 +691,38 @@ namespace miveVan {
 				}
 				if (folderChecked) {
 
-					string cp = c.FullPath();
-					if (cp == this.SourceRoot) {
-						cp = this.OutputFolder;
+					string folderPath = entry.FullPath();
+					if (folderPath == this.SourceRoot) {
+						folderPath = this.OutputFolder;
 					} else {
-						cp = cp.Replace(this.SourceRoot, Lang.Strings.Empty());
-						cp = this.CreateSubDirectories(this.OutputFolder, cp);
+						folderPath = folderPath.Replace(this.SourceRoot, Lang.Strings.Empty());
+						folderPath = this.CreateSubDirectories(this.OutputFolder, folderPath);
 					}
 					try {
-						if (!Directory.Exists(cp)) {
-							Directory.CreateDirectory(cp);
+						if (!Directory.Exists(folderPath)) {
+							Directory.CreateDirectory(folderPath);
 							lastCreatedNotice = createdNotice;
 						}
 					} catch {
 					}
-					currentFolderText = cp;
-					if (Directory.Exists(cp)) {
+					currentFolderText = folderPath;
+					if (Directory.Exists(folderPath)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.FullPath());
+							DirectoryInfo directory = new DirectoryInfo(entry.FullPath());
 							// One mbox file per source folder, named after the folder in lower
 							// case. No file is created for a folder with no mail files.
-							string fn = d.Name.ToLower();
+							string fileName = directory.Name.ToLower();
 							
-							string fl = System.IO.Path.Combine(cp, fn + Lang.Strings.ExtensionDot() + this.Mode);
-							List<FileInfo> s = this.GetMailFiles(d);
+							string outputFile = System.IO.Path.Combine(folderPath, fileName + Lang.Strings.ExtensionDot() + this.Mode);
+							List<FileInfo> files = this.GetMailFiles(directory);
 							int si = 0;
-							int sc = s.Count;
+							int sc = files.Count;
 							if (sc > 0) {
 								// The writer is created only when the folder has files. It is
 								// disposed after the loop to flush that folder's file before the
 								// next folder opens a new one.
-								mboxWriter = new MboxrdStorageWriter(fl, false);}
-							foreach (FileInfo fi in s) {
+								mboxWriter = new MboxrdStorageWriter(outputFile, false);}
+							foreach (FileInfo file in files) {
 								if (this.Edition.ToLower() == Lang.Strings.TrialEdition() && si > 29) {
 									break;
 								}
@@ -732,18 +730,17 @@ namespace miveVan {
 									break;
 								}
 								try {
-									string pa = fi.FullName;
-									string fe = fi.Extension.ToLower();
-									if (fe == Lang.Strings.EmlExtension() || fe == Lang.Strings.EmlxExtension()) {
-										MailMessage lo = MailMessage.Load(pa);
-										if (lo != null) {
-                                            if (mboxWriter != null) {mboxWriter.WriteMessage(lo);}
-                                            string ar;
-											ar = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
-											if (lo.Subject != null) {
-												ar += lo.Subject;
+									string filePath = file.FullName;
+									string extension = file.Extension.ToLower();
+									if (extension == Lang.Strings.EmlExtension() || extension == Lang.Strings.EmlxExtension()) {
+										MailMessage mail = MailMessage.Load(filePath);
+										if (mail != null) {
+                                            if (mboxWriter != null) {mboxWriter.WriteMessage(mail);}
+											string progressText = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
+											if (mail.Subject != null) {
+												progressText += mail.Subject;
 											}
-											this.ReportProgress(si, sc, ar);
+											this.ReportProgress(si, sc, progressText);
 										}
 									}
 									si = si + 1;
@@ -761,14 +758,14 @@ namespace miveVan {
 		}
 		
 		public void ExportToEmlx() {
-			foreach (깬.FolderEntry c in this.Folders) {
+			foreach (깬.FolderEntry entry in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(entry.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -778,28 +775,28 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.FullPath();
-					if (cp == this.SourceRoot) {
-						cp = this.OutputFolder;
+					string folderPath = entry.FullPath();
+					if (folderPath == this.SourceRoot) {
+						folderPath = this.OutputFolder;
 					} else {
-						cp = cp.Replace(this.SourceRoot, Lang.Strings.Empty());
-						cp = this.CreateSubDirectories(this.OutputFolder, cp);
+						folderPath = folderPath.Replace(this.SourceRoot, Lang.Strings.Empty());
+						folderPath = this.CreateSubDirectories(this.OutputFolder, folderPath);
 					}
 					try {
-						if (!Directory.Exists(cp)) {
-							Directory.CreateDirectory(cp);
+						if (!Directory.Exists(folderPath)) {
+							Directory.CreateDirectory(folderPath);
 							lastCreatedNotice = createdNotice;
 						}
 					} catch {
 					}
-					currentFolderText = cp;
-					if (Directory.Exists(cp)) {
+					currentFolderText = folderPath;
+					if (Directory.Exists(folderPath)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.FullPath());
-							List<FileInfo> s = this.GetMailFiles(d);
+							DirectoryInfo directory = new DirectoryInfo(entry.FullPath());
+							List<FileInfo> files = this.GetMailFiles(directory);
 							int si = 0;
-							int sc = s.Count;
-							foreach (FileInfo fi in s) {
+							int sc = files.Count;
+							foreach (FileInfo file in files) {
 								if (this.Edition.ToLower() == Lang.Strings.TrialEdition() && si > 29) {
 									break;
 								}
@@ -807,23 +804,22 @@ namespace miveVan {
 									break;
 								}
 								try {
-									string pa = fi.FullName;
-									string fn = fi.Name;
-									string fe = fi.Extension.ToLower();
+									string filePath = file.FullName;
+									string fileName = file.Name;
+									string extension = file.Extension.ToLower();
 									
-									fn = fn.ToLower().Replace(fe, Lang.Strings.ExtensionDot() + this.Mode);
-									string fl = System.IO.Path.Combine(cp, fn);
-									if (fe == Lang.Strings.EmlExtension() || fe == Lang.Strings.EmlxExtension()) {
-										MailMessage lo = MailMessage.Load(pa);
-										if (lo != null) {
-											MapiMessage lm = MapiMessage.FromMailMessage(lo);
-											lm.Save(fl, SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
-											string ar;
-											ar = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
-											if (lm.Subject != null) {
-												ar += lm.Subject;
+									fileName = fileName.ToLower().Replace(extension, Lang.Strings.ExtensionDot() + this.Mode);
+									string outputFile = System.IO.Path.Combine(folderPath, fileName);
+									if (extension == Lang.Strings.EmlExtension() || extension == Lang.Strings.EmlxExtension()) {
+										MailMessage mail = MailMessage.Load(filePath);
+										if (mail != null) {
+											MapiMessage mapiMessage = MapiMessage.FromMailMessage(mail);
+											mapiMessage.Save(outputFile, SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
+											string progressText = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
+											if (mapiMessage.Subject != null) {
+												progressText += mapiMessage.Subject;
 											}
-											this.ReportProgress(si, sc, ar);
+											this.ReportProgress(si, sc, progressText);
 										}
 									}
 									si = si + 1;
@@ -838,14 +834,14 @@ namespace miveVan {
 		}
 		
 		public void ExportToHtml() {
-			foreach (깬.FolderEntry c in this.Folders) {
+			foreach (깬.FolderEntry entry in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(entry.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -855,28 +851,28 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.FullPath();
-					if (cp == this.SourceRoot) {
-						cp = this.OutputFolder;
+					string folderPath = entry.FullPath();
+					if (folderPath == this.SourceRoot) {
+						folderPath = this.OutputFolder;
 					} else {
-						cp = cp.Replace(this.SourceRoot, Lang.Strings.Empty());
-						cp = this.CreateSubDirectories(this.OutputFolder, cp);
+						folderPath = folderPath.Replace(this.SourceRoot, Lang.Strings.Empty());
+						folderPath = this.CreateSubDirectories(this.OutputFolder, folderPath);
 					}
 					try {
-						if (!Directory.Exists(cp)) {
-							Directory.CreateDirectory(cp);
+						if (!Directory.Exists(folderPath)) {
+							Directory.CreateDirectory(folderPath);
 							lastCreatedNotice = createdNotice;
 						}
 					} catch {
 					}
-					currentFolderText = cp;
-					if (Directory.Exists(cp)) {
+					currentFolderText = folderPath;
+					if (Directory.Exists(folderPath)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.FullPath());
-							List<FileInfo> s = this.GetMailFiles(d);
+							DirectoryInfo directory = new DirectoryInfo(entry.FullPath());
+							List<FileInfo> files = this.GetMailFiles(directory);
 							int si = 0;
-							int sc = s.Count;
-							foreach (FileInfo fi in s) {
+							int sc = files.Count;
+							foreach (FileInfo file in files) {
 								if (this.Edition.ToLower() == Lang.Strings.TrialEdition() && si > 29) {
 									break;
 								}
@@ -884,23 +880,22 @@ namespace miveVan {
 									break;
 								}
 								try {
-									string pa = fi.FullName;
-									string fn = fi.Name;
-									string fe = fi.Extension.ToLower();
+									string filePath = file.FullName;
+									string fileName = file.Name;
+									string extension = file.Extension.ToLower();
 									
-									fn = fn.ToLower().Replace(fe, Lang.Strings.ExtensionDot() + this.Mode);
-									string fl = System.IO.Path.Combine(cp, fn);
-									if (fe == Lang.Strings.EmlExtension() || fe == Lang.Strings.EmlxExtension()) {
-										MailMessage lo = MailMessage.Load(pa);
-										if (lo != null) {
-											MapiMessage lm = MapiMessage.FromMailMessage(lo);
-											lm.Save(fl, SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
-											string ar;
-											ar = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
-											if (lm.Subject != null) {
-												ar += lm.Subject;
+									fileName = fileName.ToLower().Replace(extension, Lang.Strings.ExtensionDot() + this.Mode);
+									string outputFile = System.IO.Path.Combine(folderPath, fileName);
+									if (extension == Lang.Strings.EmlExtension() || extension == Lang.Strings.EmlxExtension()) {
+										MailMessage mail = MailMessage.Load(filePath);
+										if (mail != null) {
+											MapiMessage mapiMessage = MapiMessage.FromMailMessage(mail);
+											mapiMessage.Save(outputFile, SaveOptions.CreateSaveOptions(MailMessageSaveType.HtmlFormat));
+											string progressText = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
+											if (mapiMessage.Subject != null) {
+												progressText += mapiMessage.Subject;
 											}
-											this.ReportProgress(si, sc, ar);
+											this.ReportProgress(si, sc, progressText);
 										}
 									}
 									si = si + 1;
@@ -915,14 +910,14 @@ namespace miveVan {
 		}
 		
 		public void ExportToMhtml() {
-			foreach (깬.FolderEntry c in this.Folders) {
+			foreach (깬.FolderEntry entry in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(entry.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -932,28 +927,28 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.FullPath();
-					if (cp == this.SourceRoot) {
-						cp = this.OutputFolder;
+					string folderPath = entry.FullPath();
+					if (folderPath == this.SourceRoot) {
+						folderPath = this.OutputFolder;
 					} else {
-						cp = cp.Replace(this.SourceRoot, Lang.Strings.Empty());
-						cp = this.CreateSubDirectories(this.OutputFolder, cp);
+						folderPath = folderPath.Replace(this.SourceRoot, Lang.Strings.Empty());
+						folderPath = this.CreateSubDirectories(this.OutputFolder, folderPath);
 					}
 					try {
-						if (!Directory.Exists(cp)) {
-							Directory.CreateDirectory(cp);
+						if (!Directory.Exists(folderPath)) {
+							Directory.CreateDirectory(folderPath);
 							lastCreatedNotice = createdNotice;
 						}
 					} catch {
 					}
-					currentFolderText = cp;
-					if (Directory.Exists(cp)) {
+					currentFolderText = folderPath;
+					if (Directory.Exists(folderPath)) {
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.FullPath());
-							List<FileInfo> s = this.GetMailFiles(d);
+							DirectoryInfo directory = new DirectoryInfo(entry.FullPath());
+							List<FileInfo> files = this.GetMailFiles(directory);
 							int si = 0;
-							int sc = s.Count;
-							foreach (FileInfo fi in s) {
+							int sc = files.Count;
+							foreach (FileInfo file in files) {
 								if (this.Edition.ToLower() == Lang.Strings.TrialEdition() && si > 29) {
 									break;
 								}
@@ -961,23 +956,22 @@ namespace miveVan {
 									break;
 								}
 								try {
-									string pa = fi.FullName;
-									string fn = fi.Name;
-									string fe = fi.Extension.ToLower();
+									string filePath = file.FullName;
+									string fileName = file.Name;
+									string extension = file.Extension.ToLower();
 									
-									fn = fn.ToLower().Replace(fe, Lang.Strings.ExtensionDot() + this.Mode);
-									string fl = System.IO.Path.Combine(cp, fn);
-									if (fe == Lang.Strings.EmlExtension() || fe == Lang.Strings.EmlxExtension()) {
-										MailMessage lo = MailMessage.Load(pa);
-										if (lo != null) {
-											MapiMessage lm = MapiMessage.FromMailMessage(lo);
-											lm.Save(fl, SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
-											string ar;
-											ar = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
-											if (lm.Subject != null) {
-												ar += lm.Subject;
+									fileName = fileName.ToLower().Replace(extension, Lang.Strings.ExtensionDot() + this.Mode);
+									string outputFile = System.IO.Path.Combine(folderPath, fileName);
+									if (extension == Lang.Strings.EmlExtension() || extension == Lang.Strings.EmlxExtension()) {
+										MailMessage mail = MailMessage.Load(filePath);
+										if (mail != null) {
+											MapiMessage mapiMessage = MapiMessage.FromMailMessage(mail);
+											mapiMessage.Save(outputFile, SaveOptions.CreateSaveOptions(MailMessageSaveType.MHtmlFormat));
+											string progressText = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
+											if (mapiMessage.Subject != null) {
+												progressText += mapiMessage.Subject;
 											}
-											this.ReportProgress(si, sc, ar);
+											this.ReportProgress(si, sc, progressText);
 										}
 									}
 									si = si + 1;
@@ -992,14 +986,14 @@ namespace miveVan {
 		}
 
 		public void ExportToExchange() {
-			foreach (깬.FolderEntry c in this.Folders) {
+			foreach (깬.FolderEntry entry in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(entry.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -1009,23 +1003,23 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.FullPath();
-					if (cp == this.SourceRoot) {
+					string folderPath = entry.FullPath();
+					if (folderPath == this.SourceRoot) {
 						// The source root uploads into a top-level folder named by InboxName under
 						// the message root. It is created if it is absent.
 						exchangeFolder = this.GetExchangeFolder(Lang.Strings.InboxName(), Lang.Strings.Empty());
 					} else {
-							cp = cp.Replace(this.SourceRoot, Lang.Strings.Empty());
-							exchangeFolder = this.GetExchangeFolder(cp, Lang.Strings.Empty());
+							folderPath = folderPath.Replace(this.SourceRoot, Lang.Strings.Empty());
+							exchangeFolder = this.GetExchangeFolder(folderPath, Lang.Strings.Empty());
 					}
 					statusMessage = Lang.Strings.UploadingMessage();
-					currentFolderText = cp;
+					currentFolderText = folderPath;
 					try {
-						DirectoryInfo d = new DirectoryInfo(c.FullPath());
-						List<FileInfo> s = this.GetMailFiles(d);
+						DirectoryInfo directory = new DirectoryInfo(entry.FullPath());
+						List<FileInfo> files = this.GetMailFiles(directory);
 						int si = 0;
-						int sc = s.Count;
-						foreach (FileInfo fi in s) {
+						int sc = files.Count;
+						foreach (FileInfo file in files) {
 							if (this.Edition.ToLower() == Lang.Strings.TrialEdition() && si > 29) {
 								break;
 							}
@@ -1033,19 +1027,18 @@ namespace miveVan {
 								break;
 							}
 							try {
-								string pa = fi.FullName;
-								string fe = fi.Extension.ToLower();
-								if (fe == Lang.Strings.EmlExtension() || fe == Lang.Strings.EmlxExtension()) {
-									MailMessage lo = MailMessage.Load(pa);
-									if (lo != null) {
-										MapiMessage lm = MapiMessage.FromMailMessage(lo);
-										this.UploadToExchange(exchangeFolder.Id, lm);
-										string ar;
-										ar = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
-										if (lm.Subject != null) {
-											ar += lm.Subject;
+								string filePath = file.FullName;
+								string extension = file.Extension.ToLower();
+								if (extension == Lang.Strings.EmlExtension() || extension == Lang.Strings.EmlxExtension()) {
+									MailMessage mail = MailMessage.Load(filePath);
+									if (mail != null) {
+										MapiMessage mapiMessage = MapiMessage.FromMailMessage(mail);
+										this.UploadToExchange(exchangeFolder.Id, mapiMessage);
+										string progressText = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
+										if (mapiMessage.Subject != null) {
+											progressText += mapiMessage.Subject;
 										}
-										this.ReportProgress(si, sc, ar);
+										this.ReportProgress(si, sc, progressText);
 									}
 								}
 								si = si + 1;
@@ -1120,14 +1113,14 @@ namespace miveVan {
 		}
 
 		public void ExportToImap() {
-			foreach (깬.FolderEntry c in this.Folders) {
+			foreach (깬.FolderEntry entry in this.Folders) {
 				if (cancelRequested) {
 					return;
 				}
 				try {
 					folderChecked = true;
 					if (this.FolderTree.Model != null) {
-						if (this.FolderTree.Model.GetValue(c.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
+						if (this.FolderTree.Model.GetValue(entry.Iter(), 0).ToString() == Lang.Strings.CheckedValue()) {
 							folderChecked = true;
 						} else {
 							folderChecked = false;
@@ -1137,12 +1130,12 @@ namespace miveVan {
 					folderChecked = true;
 				}
 				if (folderChecked) {
-					string cp = c.FullPath();
-					if (cp == this.SourceRoot) {
+					string folderPath = entry.FullPath();
+					if (folderPath == this.SourceRoot) {
 						CurrentImapFolder = this.GetImapFolder(Lang.Strings.InboxName(), Lang.Strings.Empty());
 					} else {
-							cp = cp.Replace(this.SourceRoot, Lang.Strings.Empty());
-							CurrentImapFolder = this.GetImapFolder(cp, Lang.Strings.Empty());
+							folderPath = folderPath.Replace(this.SourceRoot, Lang.Strings.Empty());
+							CurrentImapFolder = this.GetImapFolder(folderPath, Lang.Strings.Empty());
 					}
 					if (CurrentImapFolder != null) {
 						// Selection is required because AppendToImap appends to
@@ -1152,13 +1145,13 @@ namespace miveVan {
 						this.Imap.SubscribeFolder(this.Imap.CurrentFolder.Name);
 						
 						statusMessage = Lang.Strings.UploadingMessage();
-						currentFolderText = cp;
+						currentFolderText = folderPath;
 						try {
-							DirectoryInfo d = new DirectoryInfo(c.FullPath());
-							List<FileInfo> s = this.GetMailFiles(d);
+							DirectoryInfo directory = new DirectoryInfo(entry.FullPath());
+							List<FileInfo> files = this.GetMailFiles(directory);
 							int si = 0;
-							int sc = s.Count;
-							foreach (FileInfo fi in s) {
+							int sc = files.Count;
+							foreach (FileInfo file in files) {
 								if (this.Edition.ToLower() == Lang.Strings.TrialEdition() && si > 29) {
 									break;
 								}
@@ -1166,21 +1159,20 @@ namespace miveVan {
 									break;
 								}
 								try {
-									string pa = fi.FullName;
-									string fe = fi.Extension.ToLower();
-									if (fe == Lang.Strings.EmlExtension() || fe == Lang.Strings.EmlxExtension()) {
-										MailMessage lo = MailMessage.Load(pa);
-										if (lo != null) {
+									string filePath = file.FullName;
+									string extension = file.Extension.ToLower();
+									if (extension == Lang.Strings.EmlExtension() || extension == Lang.Strings.EmlxExtension()) {
+										MailMessage mail = MailMessage.Load(filePath);
+										if (mail != null) {
 											// The original file is appended as is. The loaded
 											// MailMessage is used only to check that the file
 											// parses and to read the subject for progress.
-											this.AppendToImap(pa);
-											string ar;
-											ar = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
-											if (lo.Subject != null) {
-												ar += lo.Subject;
+											this.AppendToImap(filePath);
+											string progressText = Lang.Strings.NumberPrefix() + si.ToString() + Lang.Strings.SeparatorB() + sc.ToString() + Lang.Strings.ProgressSuffix();
+											if (mail.Subject != null) {
+												progressText += mail.Subject;
 											}
-											this.ReportProgress(si, sc, ar);
+											this.ReportProgress(si, sc, progressText);
 										}
 									}
 									si = si + 1;
