@@ -37,14 +37,6 @@ namespace Microsoft.Exchange.WebServices.Data {
 		public string Password { get; private set; }
 	}
 
-	public class Mailbox {
-		public Mailbox(string address) {
-			Address = address;
-		}
-
-		public string Address { get; private set; }
-	}
-
 	public class FolderView {
 		public FolderView(int pageSize) {
 			PageSize = pageSize;

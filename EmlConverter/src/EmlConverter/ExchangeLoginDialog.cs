@@ -188,16 +188,13 @@ namespace EmlConverter {
 		private bool TryConnect(string user, string pass, string server) {
 			Connected = false;
 			try {
-				FolderView folderView;
 				if (this.serverMode == a.b.꺶()) {
 					this.Service = new ExchangeService();
 					this.Service.Credentials = new WebCredentials(user, pass);
 					this.Service.Url = new Uri(a.b.깣깝());
-					Mailbox mailbox1 = new Mailbox(user);
 					try {
 						// A page size of int.MaxValue asks for every folder in a single call.
-						folderView = new FolderView(int.MaxValue);
-						this.Service.FindFolders(WellKnownFolderName.MsgFolderRoot, folderView);
+						this.Service.FindFolders(WellKnownFolderName.MsgFolderRoot, new FolderView(int.MaxValue));
 						Connected = true;
 					} catch (Exception ex) {
 						this.errorMessage = ex.Message;
@@ -206,16 +203,12 @@ namespace EmlConverter {
 				} else {
 					// In server mode the URL is a fixed prefix, then the entered server, then a
 					// fixed suffix.
-					ExchangeVersion shortcut = ParseExchangeVersion(versionName);
-
-					this.Service = new ExchangeService(shortcut);
+					this.Service = new ExchangeService(ParseExchangeVersion(versionName));
 					this.Service.UseDefaultCredentials = false;
 					this.Service.Credentials = new WebCredentials(user, pass);
 					this.Service.Url = new Uri(a.b.깣꺨() + server + a.b.깣깠());
-					Mailbox mailbox1 = new Mailbox(user);
 					try {
-						folderView = new FolderView(int.MaxValue);
-						this.Service.FindFolders(WellKnownFolderName.MsgFolderRoot, folderView);
+						this.Service.FindFolders(WellKnownFolderName.MsgFolderRoot, new FolderView(int.MaxValue));
 						Connected = true;
 					} catch (Exception ex) {
 						this.errorMessage = ex.Message;

@@ -304,14 +304,12 @@ namespace miveVan {
 			FolderInfo folder = Pst.RootFolder;
 	        foreach (string name in parts) {
 	            if (!string.IsNullOrEmpty(name)) {
-	                if (Pst is PersonalStorage) {
+	                if (Pst != null) {
 	                    try {
-	                        IEnumerable<FolderInfo> subFolders;
-	                        subFolders = folder.EnumerateFolders();
 	                        bool found = false;
 	                        // There is no break, so if several children share a display name, the
 	                        // last one enumerated wins.
-	                        foreach (FolderInfo foundFolder in subFolders) {
+	                        foreach (FolderInfo foundFolder in folder.EnumerateFolders()) {
 	                            if (foundFolder.DisplayName == name) {
 	                                found = true;
 	                                folder = foundFolder;
@@ -360,13 +358,11 @@ namespace miveVan {
 
 				FolderInfo folder = Pst.RootFolder;
 		        foreach (string name in parts) {
-		            if (Pst is PersonalStorage) {
+		            if (Pst != null) {
 		                try {
-		                    IEnumerable<FolderInfo> subFolders;
-		                    subFolders = folder.EnumerateFolders();
 		                    bool found = false;
 
-		                    foreach (FolderInfo subFolder in subFolders) {
+		                    foreach (FolderInfo subFolder in folder.EnumerateFolders()) {
                                 if (subFolder.DisplayName == name) {
                                     found = true;
                                     folder = subFolder;
@@ -1072,7 +1068,7 @@ namespace miveVan {
 					// This drops the one trailing delimiter added after the last component. It
 					// assumes the delimiter is a single character.
 					folderPath = folderPath.Substring(0, folderPath.Length - 1);
-					if (!(this.Imap == null)) {
+					if (this.Imap != null) {
 						if (this.Imap.ExistFolder(folderPath)) {
 							folder = this.Imap.GetFolderInfo(folderPath);
 						} else {
@@ -1284,8 +1280,7 @@ namespace miveVan {
 		                  BitConverter.ToUInt32(guidBytes, 4) ^
 		                  BitConverter.ToUInt32(guidBytes, 8) ^
 		                  BitConverter.ToUInt32(guidBytes, 12);
-		    string id = value.ToString(Lang.Strings.IdFormat());
-		    return id;
+		    return value.ToString(Lang.Strings.IdFormat());
 		}
 
 		/// <summary>
@@ -1337,7 +1332,7 @@ namespace miveVan {
 				// move the bar. For example, current 7 and total 40 gives round(700 / 40.0) = 18.
 				// The value is never clamped.
 				if (total > 5) {
-					progressPercent = (int)System.Math.Round((double)(100 * current) / (double)total);
+					progressPercent = (int)System.Math.Round((double)(100 * current) / total);
 				}
 			} catch {
 			}

@@ -351,9 +351,8 @@ namespace miveVan
 				    {
 						NameValueCollection nameValueCollection = new NameValueCollection();
 						nameValueCollection.Add(a.b.꺏(), productId);
-                        NameValueCollection nameValueCollection1 = nameValueCollection;
 
-                        licAdres = Encoding.UTF8.GetString(wc.UploadValues(web, nameValueCollection1));
+                        licAdres = Encoding.UTF8.GetString(wc.UploadValues(web, nameValueCollection));
                         File.WriteAllText(lFile, licAdres);
                     }
 				}
@@ -374,16 +373,16 @@ namespace miveVan
                 {
                     foreach (var rec in doc.Elements(a.b.꺺()))
                     {
-                        appInfo.SetProductName(rec.Element(a.b.깕()).Value.ToString());
-                        appInfo.SetVersion(rec.Element(a.b.꺙()).Value.ToString());
-                        appInfo.SetPurchaseUrl(rec.Element(a.b.꺮()).Value.ToString());
-                        appInfo.SetReleaseDate(rec.Element(a.b.깹()).Value.ToString());
-                        appInfo.SetDownloadUrl(rec.Element(a.b.깃()).Value.ToString());
-                        appInfo.SetHelpUrl(rec.Element(a.b.껁()).Value.ToString());
-                        appInfo.SetSupportEmail(rec.Element(a.b.깪()).Value.ToString());
-                        appInfo.SetWebsite(rec.Element(a.b.꺛()).Value.ToString());
-                        appInfo.SetPrice(rec.Element(a.b.깢()).Value.ToString());
-                        appInfo.SetDescription(rec.Element(a.b.깜()).Value.ToString());
+                        appInfo.SetProductName(rec.Element(a.b.깕()).Value);
+                        appInfo.SetVersion(rec.Element(a.b.꺙()).Value);
+                        appInfo.SetPurchaseUrl(rec.Element(a.b.꺮()).Value);
+                        appInfo.SetReleaseDate(rec.Element(a.b.깹()).Value);
+                        appInfo.SetDownloadUrl(rec.Element(a.b.깃()).Value);
+                        appInfo.SetHelpUrl(rec.Element(a.b.껁()).Value);
+                        appInfo.SetSupportEmail(rec.Element(a.b.깪()).Value);
+                        appInfo.SetWebsite(rec.Element(a.b.꺛()).Value);
+                        appInfo.SetPrice(rec.Element(a.b.깢()).Value);
+                        appInfo.SetDescription(rec.Element(a.b.깜()).Value);
                     }
                 }
             }
@@ -684,7 +683,7 @@ namespace miveVan
 				}
                 catch (System.Exception ex)
 				{
-					ShowMessage(ex.Message.ToString(), 1);
+					ShowMessage(ex.Message, 1);
 				}
 			}
 		}
